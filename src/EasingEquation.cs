@@ -1,0 +1,48 @@
+/// <summary>
+/// Declaration order sets each member's integer value. Stored or inspector values depend on it, so
+/// add new equations only at the end.
+/// </summary>
+public enum EasingEquation
+{
+	Linear,
+	QuadEaseOut,
+	QuadEaseIn,
+	QuadEaseInOut,
+	QuadEaseOutIn,
+	ExpoEaseOut,
+	ExpoEaseIn,
+	ExpoEaseInOut,
+	ExpoEaseOutIn,
+	CubicEaseOut,
+	CubicEaseIn,
+	CubicEaseInOut,
+	CubicEaseOutIn,
+	QuartEaseOut,
+	QuartEaseIn,
+	QuartEaseInOut,
+	QuartEaseOutIn,
+	QuintEaseOut,
+	QuintEaseIn,
+	QuintEaseInOut,
+	QuintEaseOutIn,
+	CircEaseOut,
+	CircEaseIn,
+	CircEaseInOut,
+	CircEaseOutIn,
+	SineEaseOut,
+	SineEaseIn, 
+	SineEaseInOut,	
+	SineEaseOutIn,	
+	ElasticEaseOut,	
+	ElasticEaseIn,
+	ElasticEaseInOut,
+	ElasticEaseOutIn,
+	BounceEaseOut,
+	BounceEaseIn,
+	BounceEaseInOut,
+	BounceEaseOutIn,
+	BackEaseOut,
+	BackEaseIn,
+	BackEaseInOut,
+	BackEaseOutIn
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Values follow declaration order, so keep the existing members in place.
+/// </summary>
+[System.Serializable]
+public enum FreeCoinType{
+    AppInstalled,
+    OpenURL,
+    WatchAds
+}

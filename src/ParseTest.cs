@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+using Parse;
+
+public class ParseTest : MonoBehaviour {
+
+    static EventHandler<ParsePushNotificationEventArgs> brh;
+
+    // Use this for initialization
+    void Awake () {
+        // Every push received on the Unity side is handed, with its raw payload, to the Java
+        // helper along with the current Android activity.
+        ParsePush.ParsePushNotificationReceived += (sender, args) =>
+        {
+            AndroidJavaClass parseHelper = new AndroidJavaClass ("com.parse.ParseUnityHelper");
+            AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"); AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            parseHelper.CallStatic("handleParsePushNotificationReceived", currentActivity, args.StringPayload);
+        };
+    }
+
+    // Update is called once per frame
+    void Update () {
+	
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PinchZoom : MonoBehaviour
+{
+	void Start()
+	{
+	}
+
+	void Update()
+	{
+	}
+}
