@@ -55,7 +55,7 @@ public class AdPosterBlock : MonoBehaviour
 		// Stored so AdsScroller can use it as the next display time.
 		duration = admodel.duration;
 		
-		if (admodel.displayType == AdDisplayType.reverseSequence) {
+		if (admodel.displayType == AdDisplayType.single) {
 			for (int i = 0; i < ads.Length; i++) {
 				Image img = ads [i];
 				// Every image shows the first sprite in this mode.

@@ -35,8 +35,8 @@ public class CloudSaveTimeOutController : MonoBehaviour
         yield return new WaitForSeconds(30.0f);
         // Only warns if the loading popup is still up after 30 s; a finished operation that closed
         // it ends the timeout silently.
-        if (LoadingScreenController.isPopUpActive)
-            if (cloudSaveProcess == CloudSaveProcess.SavingOnCloud)
+        if (LoadingIndicator.isLoading)
+            if (cloudSaveProcess == CloudSaveProcess.SAVING)
             {
                 if (callback == null)
                 {

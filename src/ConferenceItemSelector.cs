@@ -17,7 +17,7 @@ public class ConferenceItemSelector : MonoBehaviour {
         Setup(items[0], CupType.ALLFILIPINO_CUP, difficulty);
         Setup(items[1], CupType.GOVERNORS_CUP, difficulty);
         Setup(items[2], CupType.COMMISSIONERS_CUP, difficulty);
-        Setup(items[3], CupType.RANIDA_CUP, difficulty);
+        Setup(items[3], CupType.RENRIVIK_CUP, difficulty);
         Setup(items[4], CupType.CHRISTMAS_CUP, difficulty);
     }
 

@@ -61,6 +61,20 @@ public class Currency
 
     public int GetMask() { return mask; }
 
+    public int GetAmount() { return amount; }
+
+    public bool CanAfford(int value) { return amount >= value; }
+
+    /// <summary>
+    /// Deducts the value only when the player can afford it; returns whether it was spent.
+    /// </summary>
+    public bool Spend(int value)
+    {
+        if (!CanAfford(value)) return false;
+        amount -= value;
+        return true;
+    }
+
     /// <summary>
     /// Adds the value, then clamps to max. OnValueEarned reports the requested value, not the
     /// amount actually added after clamping.

@@ -51,7 +51,7 @@ public class QUAVITIACampaignController : MonoBehaviour {
     public GameObject eliminations;
     public GameObject playOffs;
 
-    public ScreenManager screenManager;
+    public MainScreen screenManager;
 
 
 

@@ -182,7 +182,7 @@ public class QUAVITIATeamPlayer : MonoBehaviour
 			details.dunk.text = currentPlayer.dunk.ToString();
 			details.pass.text = currentPlayer.pass.ToString();
 			details.drible.text = currentPlayer.dribble.ToString();
-			details.steal.text = currentPlayer.dribble.ToString();
+			details.steal.text = currentPlayer.steal.ToString();
 			details.block.text = currentPlayer.block.ToString();
 			details.clutch.text = currentPlayer.getTeamPlayerData(selectedTeam).jerseyNumber.ToString();
 		}else{

@@ -317,7 +317,7 @@ public class QuarterScreen : MonoBehaviour
 
     private void ShowRateGameRequest()
     {
-        var _dialog = ModalPanel.Show("HOW ARE YOU LIKING THE GAME? TELL US WHAT YOU THINK"
+        ModalPanel.Show("HOW ARE YOU LIKING THE GAME? TELL US WHAT YOU THINK"
             , null
             , RemindMeLater
             , ShowRateGame
@@ -348,7 +348,7 @@ public class QuarterScreen : MonoBehaviour
 
         if (IronSourceManager.Instance.IsRewardedVideoAvailable("doublereward"))
         {
-            var _dialog = ModalPanel.Show("DOUBLE YOUR COINS?"
+            ModalPanel.Show("DOUBLE YOUR COINS?"
                 , RewardConfig.instance.coinReward.image.LoadAsSprite()
                 , ShowEndGameAds
                 , null
@@ -687,7 +687,7 @@ public class QuarterScreen : MonoBehaviour
         if (result.Error != null)
         {
             FBButton.gameObject.SetActive(true);
-            var _dialog = ModalPanel.Show("SCREENSHOT HAS NOT BEEN POSTED TO YOUR WALL"
+            ModalPanel.Show("SCREENSHOT HAS NOT BEEN POSTED TO YOUR WALL"
                 , null
                 , null
                 , null
@@ -699,7 +699,7 @@ public class QuarterScreen : MonoBehaviour
         else
         {
             FBButton.gameObject.SetActive(true);
-            var _dialog = ModalPanel.Show("SCREENSHOT HAS BEEN POSTED TO YOUR WALL SUCCESSFULLY"
+            ModalPanel.Show("SCREENSHOT HAS BEEN POSTED TO YOUR WALL SUCCESSFULLY"
                 , null
                 , null
                 , null

@@ -103,7 +103,7 @@ public class SettingsPanel : MonoBehaviour
         // index 1. The cast truncates.
         graphicOption.index = (int)((float)BSGraphicsSettings.level * ((float) (graphicOption.optionList.Count - 1)));
         // Index 0 is Taglish and 1 is English, for both language selectors.
-        languageOption.index = inGameLanguageOption.index = (LanguageController.CurrentLanguage == LanguageType.Taglish) ? 0 : 1;
+        languageOption.index = inGameLanguageOption.index = (LanguageController.CurrentLanguage == LanguageType.TAGLISH) ? 0 : 1;
 
         // A volume that was never set counts as full (1).
         musicSlider.value = (PersistentAudioSettings.MusicVolume ?? 1f) * musicSlider.maxValue;
@@ -148,8 +148,8 @@ public class SettingsPanel : MonoBehaviour
 
     public void SetLanguageIndex()
     {
-        // Taglish is chosen when either selector is on index 0.
-        LanguageController.CurrentLanguage = (languageOption.index == 0 || inGameLanguageOption.index == 0) ? LanguageType.Taglish : LanguageType.English;
+        // The shown selector decides; index 0 is Taglish.
+        LanguageController.CurrentLanguage = ((inGameLanguageOption.gameObject.activeInHierarchy ? inGameLanguageOption : languageOption).index == 0) ? LanguageType.TAGLISH : LanguageType.ENGLISH;
     }
 
     public void SetMusicVolume()

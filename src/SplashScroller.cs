@@ -41,7 +41,7 @@ public class SplashScroller : MonoBehaviour {
 				currentIndex++;
 				banners[currentIndex].gameObject.SetActive(true);
 			} else {
-				Application.LoadLevel("screenTest");
+				Application.LoadLevel("ScreenTest");
 			}
 		}
 	}

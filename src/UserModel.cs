@@ -39,6 +39,8 @@ public class UserModel
     }
     public int activeCapeItemID;
 
+    public bool IsRemoveAds { get { return PlayerPrefs.GetInt("removeAds", 0) == 1; } }
+
     public Unlockable unlockedBallSurfaces;
     public Unlockable unlockedCourtFloors;
     public Unlockable unlockedShoes;
@@ -90,11 +92,11 @@ public class UserModel
 	/// <summary>
 	/// Loading is delegated to QUAVITIAPref. The callback, when given, receives the load status.
 	/// </summary>
-	public void LoadLocal(System.Action<LoadStatus> callback = null){
+	public void LoadLocal(System.Action<DataStatus> callback = null){
         QUAVITIAPref.LoadUserModel(callback);
     }
 
-    public void SaveLocal(System.Action<SaveStatus> callback = null)
+    public void SaveLocal(System.Action<DataStatus> callback = null)
     {
         QUAVITIAPref.SaveUserModel(callback);
     }

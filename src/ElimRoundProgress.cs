@@ -1,0 +1,5 @@
+public enum ElimRoundProgress
+{
+    InProgress,
+    Finished
+}

@@ -1,0 +1,10 @@
+// The animation set a store move belongs to.
+public enum MoveCategory
+{
+    Dunk,
+    Crossover,
+    Dribble,
+    Jumpshot,
+    Layup,
+    Taunt
+}

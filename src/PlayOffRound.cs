@@ -1,0 +1,6 @@
+public enum PlayOffRound
+{
+    Quarter,
+    Semi,
+    Finals
+}

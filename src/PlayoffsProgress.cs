@@ -1,0 +1,7 @@
+public enum PlayoffsProgress
+{
+    NotStarted,
+    InProgress,
+    Champion,
+    Eliminated
+}

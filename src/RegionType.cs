@@ -1,0 +1,5 @@
+// The region a build is branded for.
+public enum RegionType
+{
+    Default
+}

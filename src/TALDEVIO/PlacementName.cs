@@ -1,0 +1,8 @@
+namespace TALDEVIO
+{
+    // Where in the game an ad is shown.
+    public enum PlacementName
+    {
+        MainMenu
+    }
+}

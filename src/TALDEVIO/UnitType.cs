@@ -1,0 +1,8 @@
+namespace TALDEVIO
+{
+    // The kind of an ad unit.
+    public enum UnitType
+    {
+        Interstitial
+    }
+}

@@ -1,0 +1,20 @@
+// Stands in for Unity's script attributes (inspector and editor hints; RequireComponent is honoured by AddComponent).
+using System;
+
+namespace UnityEngine
+{
+	public sealed class SerializeField : Attribute { }
+
+	public sealed class HideInInspector : Attribute { }
+
+	public sealed class ExecuteInEditMode : Attribute { }
+
+	public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public Type m_Type0;
+		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+	}
+}
