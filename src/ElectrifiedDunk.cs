@@ -10,11 +10,11 @@ public struct ElectrifiedDunk
 	public int momentumCost;
 	public bool isActive;
 
-	public ElectrifiedDunk Initialize(PlayerArea[] _requiredAreas, int _scoreModifier, int _momentumCost)
+	public ElectrifiedDunk Initialize(PlayerArea[] _requiredAreas, int scoreModifier, int momentumCost)
 	{
 		requiredAreas = _requiredAreas;
-		scoreModifier = _scoreModifier;
-		momentumCost = _momentumCost;
+		this.scoreModifier = scoreModifier;
+		this.momentumCost = momentumCost;
 		isActive = true;
 
 		return this;

@@ -126,7 +126,7 @@ public class FaceSwapper : MonoBehaviour {
 
 	/// <summary>
 	/// Refreshes only when the facing changes, so mode changes must go through ChangeFaceMode to
-	/// show. previousDirection is stored after UpdateFace, which lets the South and NorthNull
+	/// show. previousDirection is stored after UpdateFace, which lets the South and North
 	/// branches see the old facing.
 	/// </summary>
 	void LateUpdate(){
@@ -216,8 +216,8 @@ public class FaceSwapper : MonoBehaviour {
 			} else {
 				renderer.sprite = front.HeadSprite;
 			}
-		} else if (direction.facingDirection == FacingDirection.NorthNull) {
-			// NorthNull keeps the flip of the last north diagonal, like South does for the front.
+		} else if (direction.facingDirection == FacingDirection.North) {
+			// North keeps the flip of the last north diagonal, like South does for the front.
 			if (previousDirection  == FacingDirection.NorthEast) {
 				faceTransform.localPosition = back.offsetReversed;
 				faceTransform.localScale = scaleReverse;

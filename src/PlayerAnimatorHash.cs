@@ -76,7 +76,7 @@ public class PlayerAnimatorHash
         if (isLocksEvaluated)
             return;
 
-        // The locked-items list is checked against every category by moveId alone.
+        // Each category drops the ids of its own locked moves.
         var lockedMovesItems = UserModel.instance.GetLockedMovesItems();
 
         unlockedDunks = EvaluateUnlockedMove(lockedMovesItems, maxDunkId, MoveCategory.Dunk);
@@ -102,7 +102,7 @@ public class PlayerAnimatorHash
             bool isLocked = false;
             for (int j = 0, jmax = lockedMoves.Count; j < jmax; j++)
             {
-                if (i == lockedMoves[j].moveId)
+                if (i == lockedMoves[j].moveId && lockedMoves[j].moveCategory == moveCategory)
                 {
                     isLocked = true;
                     break;

@@ -50,7 +50,7 @@ public class PlayerController : MonoBehaviour
     //action property
     [HideInInspector]
     public Transform thisTransform;
-    public ElectrifiedDunk electrifiedDunk = null;
+    public ElectrifiedDunk electrifiedDunk;
 
     //animator controller
     [HideInInspector]
@@ -374,7 +374,7 @@ public class PlayerController : MonoBehaviour
 
     void Update()
     {
-        currentAction = ((PlayerController.ActionStateID)this.fsmAction.currentStateID).ToString();
+        currentAction = ((PlayerController.ActionStateID)this.fsmAction.CurrentStateID).ToString();
 
         // Nothing acts until Initialize has run, since animatorController and basketTransform are
         // only set there.
@@ -929,7 +929,7 @@ public class PlayerController : MonoBehaviour
 
     public bool IsCurrentState(PlayerController.ActionStateID stateID)
     {
-        return fsmAction.currentStateID == (int)stateID;
+        return fsmAction.CurrentStateID == (int)stateID;
     }
 
     #endregion
@@ -1061,7 +1061,7 @@ public class PlayerController : MonoBehaviour
     {
         // If the teammate is busy in an action, this player counts as closer. Both teammates can
         // then return true.
-        if (teammatePlayer.fsmAction.currentStateID != (int)mainActionStatedID) return true;
+        if (teammatePlayer.fsmAction.CurrentStateID != (int)mainActionStatedID) return true;
 
         var disA = Vector3.Distance(thisTransform.position.FloorPosition(), ball.thisTransform.position.FloorPosition());
         var disB = Vector3.Distance(teammatePlayer.thisTransform.position.FloorPosition(), ball.thisTransform.position.FloorPosition());
@@ -1070,7 +1070,7 @@ public class PlayerController : MonoBehaviour
 
     public bool IsCloserForOffensiveRebound()
     {
-        if (teammatePlayer.fsmAction.currentStateID != (int)mainActionStatedID) return true;
+        if (teammatePlayer.fsmAction.CurrentStateID != (int)mainActionStatedID) return true;
         var disA = Vector3.Distance(thisTransform.position.FloorPosition(), basketController.fixedBasketPosition.FloorPosition());
         var disB = Vector3.Distance(teammatePlayer.thisTransform.position.FloorPosition(), basketController.fixedBasketPosition.FloorPosition());
         return disA < disB;
@@ -1078,7 +1078,7 @@ public class PlayerController : MonoBehaviour
 
     public bool IsCloserForDefensiveRebound()
     {
-        if (teammatePlayer.fsmAction.currentStateID != (int)mainActionStatedID) return true;
+        if (teammatePlayer.fsmAction.CurrentStateID != (int)mainActionStatedID) return true;
         var disA = Vector3.Distance(thisTransform.position.FloorPosition(), this.matchupPlayer.basketController.fixedBasketPosition.FloorPosition());
         var disB = Vector3.Distance(teammatePlayer.thisTransform.position.FloorPosition(), this.matchupPlayer.basketController.fixedBasketPosition.FloorPosition());
         return disA < disB;

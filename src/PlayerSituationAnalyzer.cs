@@ -3,8 +3,6 @@
 /// </summary>
 public class PlayerSituationAnalyzer
 {
-	private PlayerController player;
-
 	public PlayerSituationValue floorDistanceFromMatchup;
 	public PlayerSituationValue floorDistanceFromMatchupTeammate;
 	public PlayerSituationValue distanceFromBall;
@@ -12,7 +10,6 @@ public class PlayerSituationAnalyzer
 
 	public PlayerSituationAnalyzer(PlayerController player)
 	{
-		this.player = player;
 		floorDistanceFromMatchup = new PlayerSituationValue(
 			() => player.floorPosition.FloorDistance(player.matchupPlayer.floorPosition));
 		floorDistanceFromMatchupTeammate = new PlayerSituationValue(

@@ -14,7 +14,7 @@ namespace DarkTonic.MasterAudio
 
 		public static PlaylistController OnlyPlaylistController { get; } = new PlaylistController();
 
-		public static void PlaySound(string sType) { PlayedSounds.Add(sType); }
+		public static void PlaySound(string sType, float volumePercentage = 1f) { PlayedSounds.Add(sType); }
 
 		public static IEnumerator PlaySoundAndWaitUntilFinished(string sType)
 		{
