@@ -184,7 +184,7 @@ public class AdmobManager:MonoBehaviour
 		}
 
 		// When nothing can be shown, a load is started so a later call can succeed.
-		if (inter != null)
+		if (inter != null && inter.interstitial.IsLoaded ())
 			inter.interstitial.Show ();
 		else
 			CacheInterstitial (placement);

@@ -28,7 +28,7 @@ public class EliminationScreen : MonoBehaviour
             GameObject item = Instantiate(rosterItemPrefab, scrollSnap.ScreensContainer) as GameObject;
             item.name = elimTeam.team.ToString();
             item.SetActive(true);
-            item.GetComponentInChildren<Text>().text = TeamConfig.instance.GetTeam(elimTeam.team).displayName + "  " + elimTeam.wins + "-" + elimTeam.lose;
+            item.GetComponentInChildren<Text>(true).text = TeamConfig.instance.GetTeam(elimTeam.team).displayName + "  " + elimTeam.wins + "-" + elimTeam.lose;
             rosterItems.Add(item);
         }
 

@@ -39,13 +39,13 @@ public class MiscButtonController : MonoBehaviour
         {
             holder.DOLocalMoveY(closePosition, showSpeed);
             isToggled = false;
-            moreBtn.sprite = buttonDown;
+            moreBtn.sprite = buttonUp;
         }
         else
         {
             holder.DOLocalMoveY(showPosition, showSpeed);
             isToggled = true;
-            moreBtn.sprite = buttonUp;
+            moreBtn.sprite = buttonDown;
         }
     }
 

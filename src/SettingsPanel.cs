@@ -98,6 +98,8 @@ public class SettingsPanel : MonoBehaviour
         RectTransform rectTransform = backgroundPanelObject.GetComponent<RectTransform>();
         pregamePanel.SetActive(isPregamePanel);
         ingamePanel.SetActive(isIngamePanel);
+        // Shown before the controls are filled, so their change handlers read this panel and not QuickSettings.
+        settingsPanelObject.SetActive(true);
 
         // Maps the 0..1 graphics level onto option slots; e.g. level 0.5 with 3 options gives
         // index 1. The cast truncates.
@@ -128,8 +130,6 @@ public class SettingsPanel : MonoBehaviour
         replayEnableOption.transform.parent.gameObject.SetActive(false);
         replayTypeOption.transform.parent.gameObject.SetActive(false);
         replayFacecamOption.transform.parent.gameObject.SetActive(false);
-
-        settingsPanelObject.SetActive(true);
 
         AvatarLineup.WillEnableCamera(false);
 

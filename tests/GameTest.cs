@@ -28,25 +28,36 @@ public abstract class GameTest : IDisposable
 
 	static void ResetGame()
 	{
+		ResetProgramStatics();
+		BSGameManager.quarter = 1;
+		SceneLoader.showAd = true;
+		SceneLoader.tapToStart = true;
+		ThankYouAdsChecker.hasWatchedAds = false;
+		DisplayOnce.isShown = false;
+		DarkTonic.MasterAudio.MasterAudio.PlayedSounds.Clear();
+		DarkTonic.MasterAudio.MasterAudio.FiredCustomEvents.Clear();
+		GameAnalyticsSDK.GameAnalytics.DesignEvents.Clear();
+		CompleteProject.Purchaser.FailedPurchases.Clear();
+		CompleteProject.Purchaser.PurchaseCompleted = null;
+		Application.openedUrls.Clear();
+	}
+
+	// What a new run of the program starts with: statics at their initial values, caches empty, the SDKs fresh.
+	static void ResetProgramStatics()
+	{
 		UserModel.instance = null;
 		ItemConfig.ClearCache();
 		RewardConfig.ClearCache();
+		PlayerAnimatorController.hash.isLocksEvaluated = false;
 		BSGameplaySettings.difficulty_level = 1;
 		BSGameplaySettings.campaign_difficulty_level = 1;
 		BSGameplaySettings.game_time_index = 0;
 		BSGameplaySettings.Game_Quarter_Index = 4;
 		BSGameplaySettings.analog_type = 0;
 		BSGameplaySettings.electrifyOnOff_index = 0;
-		BSGameManager.quarter = 1;
-		SceneLoader.showAd = true;
-		SceneLoader.tapToStart = true;
-		ThankYouAdsChecker.hasWatchedAds = false;
-		DisplayOnce.isShown = false;
+		BSGraphicsSettings.level = 1f;
+		EveryplayRecorder.isReplayEnabled = EveryplayRecorder.isFullCoverage = EveryplayRecorder.isFaceCamEnabled = false;
 		IronSource.Reset();
-		DarkTonic.MasterAudio.MasterAudio.PlayedSounds.Clear();
-		DarkTonic.MasterAudio.MasterAudio.FiredCustomEvents.Clear();
-		GameAnalyticsSDK.GameAnalytics.DesignEvents.Clear();
-		Application.openedUrls.Clear();
 	}
 
 	// A program restart: every object gone, the saved prefs read back from disk, the profile reloaded on next use.
@@ -54,7 +65,7 @@ public abstract class GameTest : IDisposable
 	{
 		EngineLoop.Reset();
 		PlayerPrefs.Reload();
-		UserModel.instance = null;
+		ResetProgramStatics();
 		GameScenes.Install();
 	}
 

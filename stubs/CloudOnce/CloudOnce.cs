@@ -1,5 +1,6 @@
 // Stands in for CloudOnce (Cloud, Cloud.Achievements, Cloud.Storage, the generated Achievements ids): never signed in; sign-in and cloud loads fail.
 using System;
+using System.Collections.Generic;
 
 namespace CloudOnce
 {
@@ -9,17 +10,22 @@ namespace CloudOnce
 		public static event Action<bool> OnSignedInChanged;
 		public static event Action<bool> OnCloudLoadComplete;
 
+		// Every call made: "Initialize", "SignIn", "Load", "UnlockAchievement <id>".
+		public static readonly List<string> Calls = new List<string>();
+
 		public static bool IsSignedIn { get { return false; } }
 
 		public static AchievementsService Achievements { get; } = new AchievementsService();
 
 		public static void Initialize(bool cloudSaveEnabled = true, bool autoSignIn = true, bool autoCloudLoad = true)
 		{
+			Calls.Add("Initialize");
 			if (OnInitializeComplete != null) OnInitializeComplete();
 		}
 
 		public static void SignIn(bool autoCloudLoad = true, Action<bool> callback = null)
 		{
+			Calls.Add("SignIn");
 			if (callback != null) callback(false);
 		}
 
@@ -27,6 +33,7 @@ namespace CloudOnce
 		{
 			public static void Load()
 			{
+				Calls.Add("Load");
 				if (OnCloudLoadComplete != null) OnCloudLoadComplete(false);
 			}
 		}
@@ -36,6 +43,7 @@ namespace CloudOnce
 	{
 		public void UnlockAchievement(string id, Action<bool> onComplete)
 		{
+			Cloud.Calls.Add("UnlockAchievement " + id);
 			if (onComplete != null) onComplete(false);
 		}
 	}

@@ -1,5 +1,6 @@
 // Stands in for Google Mobile Ads (GoogleMobileAds.Api, the RewardBasedVideoAd API): loads succeed at once; a loaded ad is used up by Show.
 using System;
+using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
@@ -24,9 +25,13 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
+		// The unit ids of the interstitials shown.
+		public static readonly List<string> Shown = new List<string>();
+
+		readonly string unitId;
 		bool loaded;
 
-		public InterstitialAd(string adUnitId) { }
+		public InterstitialAd(string adUnitId) { unitId = adUnitId; }
 
 		public void LoadAd(AdRequest request)
 		{
@@ -36,7 +41,11 @@ namespace GoogleMobileAds.Api
 
 		public bool IsLoaded() { return loaded; }
 
-		public void Show() { loaded = false; }
+		public void Show()
+		{
+			if (loaded) Shown.Add(unitId);
+			loaded = false;
+		}
 	}
 
 	public class RewardBasedVideoAd

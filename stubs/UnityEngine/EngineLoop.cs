@@ -108,6 +108,8 @@ namespace UnityEngine
 			RunCoroutines(false);
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Send(mb, "LateUpdate");
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+				if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Send(mb, "OnGUI");
 			inEndOfFrame = true;
 			RunCoroutines(true);
 			inEndOfFrame = false;
@@ -143,6 +145,7 @@ namespace UnityEngine
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
 			Input.Clear();
+			GUILayout.pressed = null;
 			Resources.cache.Clear();
 			Application.openedUrls.Clear();
 			Application.quitRequested = false;

@@ -114,6 +114,9 @@ namespace UnityEngine
 				foreach (DictionaryEntry e in dict) copy[e.Key] = CopyValue(e.Value, map, stub);
 				return copy;
 			}
+			// A listener on a component of the copied tree calls the copy, as Unity's inspector-wired listeners do.
+			if (v is Delegate d && d.Target is Object target && map.TryGetValue(target, out object mapped) && d.GetInvocationList().Length == 1)
+				return Delegate.CreateDelegate(type, mapped, d.Method);
 			if (v is Delegate || type.Namespace != null && type.Namespace.StartsWith("System")) return v;
 			object c = type.IsValueType ? v : New(type);
 			CopyFields(v, c, map, type, typeof(object));

@@ -162,17 +162,20 @@ namespace UnityEngine
 
 	public static class GUILayout
 	{
-		public static bool Button(string text) => false;
+		// Host/test: the label of the button the player presses; the next Button drawn with it answers true once.
+		public static string pressed;
+		public static bool Button(string text) { if (text != pressed) return false; pressed = null; return true; }
 		public static void Label(string text) { }
 	}
 
-	// No Java runtime here: every answer is null or default.
+	// No Java runtime here: every call answers null or default.
 	public class AndroidJavaObject
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) => default(T);
 		public void CallStatic(string methodName, params object[] args) { }
-		public T GetStatic<T>(string fieldName) => default(T);
+		// A Java object field answers a plain object (whose calls answer default), other fields default.
+		public T GetStatic<T>(string fieldName) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default(T);
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
