@@ -106,6 +106,7 @@ public static class SceneKit
 		avatar.border = Obj("Border", prefab.transform);
 		avatar.unlockButton = Obj("Unlock", prefab.transform, false);
 		avatar.avatarLoader = Avatar("Avatar", prefab.transform);
+		prefab.AddComponent<Button>().onClick.AddListener(avatar.OnClick);
 		selection.selectableAvatarPrefab = prefab;
 		var controller = go.AddComponent<PlayerRosterContoller>();
 		controller.avatarSelection = selection;

@@ -197,7 +197,9 @@ public class CampaignTests : GameTest
 			games++;
 		}
 		Assert.Equal(6, games);
-		Assert.Equal(2, playoffs.semiBracket.Count);
+		var fourFive = playoffs.quarterBracket[3];
+		Assert.Equal(fourFive.status == BracketStatus.TeamAWinner ? fourFive.teamA : fourFive.teamB, playoffs.semiBracket[0].teamB);
+		Assert.Equal(MyTeam, Assert.Single(playoffs.finalBracket).teamA);
 		Assert.Equal(PlayoffsProgress.Champion, playoffs.status);
 		Assert.Equal("Championship_scene", SceneManager.GetActiveScene().name);
 

@@ -48,7 +48,7 @@ public class QuarterScreenTests : GameTest
 		Assert.NotEmpty(avatars);
 		Assert.DoesNotContain(avatars, a => a.avatarLoader.playerInfo.player.currentIndex == selection.Team1Player2.currentIndex);
 		var substitute = avatars[0].avatarLoader.playerInfo.player;
-		avatars[0].OnClick();
+		avatars[0].GetComponent<Button>().onClick.Invoke();
 		Assert.False(picker.gameObject.activeSelf);
 		Assert.Same(substitute, selection.Team1Player1);
 		Assert.Equal(substitute.formatedName, recap.homePlayer1Text.text);
