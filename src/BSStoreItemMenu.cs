@@ -197,7 +197,7 @@ public class BSStoreItemMenu : MonoBehaviour{
 	/// </summary>
 	void UnlockItem(Item item){
 		string title = "Received";
-		if (item.type == ItemType.Equippable || item.type == ItemType.Unlockable) {
+		if (item.type == ItemType.Permanent || item.type == ItemType.Unlockable) {
 			item.isUnlocked = true;
 			title = "Unlocked";
 		}
@@ -227,7 +227,7 @@ public class BSStoreItemMenu : MonoBehaviour{
 	public void UnlockSpecialItem(string code){
 		SpecialItem specialItem = ItemConfig.instance.GetGemItemViaCode (code);
 		//automatically unlock permanent items
-		if(specialItem.type == ItemType.Equippable || specialItem.type == ItemType.Unlockable){
+		if(specialItem.type == ItemType.Permanent || specialItem.type == ItemType.Unlockable){
 			specialItem.isUnlocked = true;
 		}
 
@@ -358,7 +358,7 @@ public class BSStoreItemMenu : MonoBehaviour{
 		AnalyticsManager.instance.BuyItem(itemContentInfo);
 
 		//automatically unlock permanent items
-		if(itemContentInfo.item.type == ItemType.Equippable || itemContentInfo.item.type == ItemType.Unlockable){
+		if(itemContentInfo.item.type == ItemType.Permanent || itemContentInfo.item.type == ItemType.Unlockable){
 			itemContentInfo.item.isUnlocked = true;
 		}
 		UpdateStates ();

@@ -33,7 +33,7 @@ public class ItemScrollableContentInfo : ScrollableContentInfo {
 	/// </summary>
 	public void UpdateState(int equippedItem){
 		int state = 0;
-		if (item.type == ItemType.Equippable) {
+		if (item.type == ItemType.Permanent) {
 			if (item.paymentType == PaymentType.Free || item.isUnlocked) {
 				state = 1;	//	equip
 			}
@@ -77,7 +77,7 @@ public class ItemScrollableContentInfo : ScrollableContentInfo {
 				buyText.color = Color.yellow;
 				ShowCoinIcon ();
 
-				if (item.type == ItemType.Equippable) {
+				if (item.type == ItemType.Permanent) {
 					if (UserModel.instance.coins.CanAfford ((int)item.price) == false) {
 						border.color = new Color (0.25f, 0.25f, 0.25f, 1f);
 					}
@@ -91,7 +91,7 @@ public class ItemScrollableContentInfo : ScrollableContentInfo {
 				buyText.color = Color.cyan;
 				ShowGemIcon ();
 
-				if (item.type == ItemType.Equippable) {
+				if (item.type == ItemType.Permanent) {
 					if (UserModel.instance.gems.CanAfford ((int)item.price) == false) {
 						border.color = new Color (0.25f, 0.25f, 0.25f, 1f);
 					}

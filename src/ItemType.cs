@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Equippable is 0 and the default for unset fields.
+/// Permanent is 0 and the default for unset fields.
 /// </summary>
 public enum ItemType {
-    Equippable,
+    Permanent,
     Unlockable,
     Unlimited
 }
