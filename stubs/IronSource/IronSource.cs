@@ -67,7 +67,7 @@ public class IronSource
 		IronSourceEvents.Raise(IronSourceEvents.onRewardedVideoAdOpenedEvent);
 		IronSourceEvents.Raise(IronSourceEvents.onRewardedVideoAdStartedEvent);
 		IronSourceEvents.Raise(IronSourceEvents.onRewardedVideoAdEndedEvent);
-		IronSourceEvents.Raise(IronSourceEvents.onRewardedVideoAdRewardedEvent, new IronSourcePlacement(placementName));
+		IronSourceEvents.Raise(IronSourceEvents.onRewardedVideoAdRewardedEvent, new IronSourcePlacement());
 		IronSourceEvents.Raise(IronSourceEvents.onRewardedVideoAdClosedEvent);
 	}
 }
@@ -113,7 +113,4 @@ public class IronSourceError
 
 public class IronSourcePlacement
 {
-	public readonly string placementName;
-
-	public IronSourcePlacement(string placementName) { this.placementName = placementName; }
 }

@@ -1,15 +1,5 @@
-// Stands in for Pathfinding.Serialization.JsonFx: reading and writing handed on to Newtonsoft.Json.
-using Newtonsoft.Json;
-
+// Stands in for Pathfinding.Serialization.JsonFx, which src/ imports without using a member of it.
 namespace Pathfinding.Serialization.JsonFx
 {
-	public static class JsonReader
-	{
-		public static T Deserialize<T>(string json) { return JsonConvert.DeserializeObject<T>(json); }
-	}
-
-	public static class JsonWriter
-	{
-		public static string Serialize(object value) { return JsonConvert.SerializeObject(value); }
-	}
+	public static class JsonReader { }
 }

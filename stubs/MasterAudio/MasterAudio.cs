@@ -44,7 +44,7 @@ namespace DarkTonic.MasterAudio
 
 		static float? Get(string key)
 		{
-			string s = PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key) : "";
+			string s = PlayerPrefs.GetString(key);
 			return s.Length > 0 ? float.Parse(s, CultureInfo.InvariantCulture) : (float?)null;
 		}
 

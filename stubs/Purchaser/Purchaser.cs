@@ -9,20 +9,14 @@ namespace CompleteProject
 	{
 		public static Purchaser Instance { get; } = new Purchaser();
 
-		// Localized prices by product id; the stand-in holds none unless the host adds them.
-		public static readonly Dictionary<string, string> Prices = new Dictionary<string, string>();
-
 		// Every product id a purchase was asked for (each one failed).
 		public static readonly List<string> FailedPurchases = new List<string>();
 
 		// Host/test: where a completed purchase is granted (the store's UnlockSpecialItem); nothing wires it by default.
 		public static Action<string> PurchaseCompleted;
 
-		public static string GetLocalizedPrice(string productId)
-		{
-			string price;
-			return productId != null && Prices.TryGetValue(productId, out price) ? price : "";
-		}
+		// An unpaid store has no localized prices.
+		public static string GetLocalizedPrice(string productId) { return ""; }
 
 		public void BuyProductID(string productId)
 		{

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; else base.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
 		public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
@@ -47,14 +46,9 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine(this, routine);
-			EngineLoop.coroutines.Add(c);
-			c.Advance();
-			return c;
+			return Coroutine.Start(this, routine);
 		}
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)EngineLoop.Call(this, methodName, false));
 		public void StopAllCoroutines() { EngineLoop.StopCoroutines(this); }
-
-		public void Invoke(string methodName, float time) { EngineLoop.timers.Add(new EngineLoop.Timer { owner = this, method = methodName, due = Time.time + time }); }
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for Unity's player loop: the frame driver the host calls (EngineLoop), Time, coroutines, Invoke timers, messages.
+// Stands in for Unity's player loop: the frame driver the host calls (EngineLoop), Time, coroutines, messages.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +9,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
@@ -34,7 +33,16 @@ namespace UnityEngine
 		float due;
 		readonly List<Coroutine> waiters = new List<Coroutine>();
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
+		Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
+
+		// Registers the routine and runs it up to its first yield.
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
+		{
+			var c = new Coroutine(owner, routine);
+			EngineLoop.coroutines.Add(c);
+			c.Advance();
+			return c;
+		}
 
 		internal bool Ready(bool endOfFrame)
 		{
@@ -52,12 +60,7 @@ namespace UnityEngine
 				if (done) return;
 				if (!more) { Finish(); return; }
 				object y = routine.Current;
-				if (y is IEnumerator nested && !(y is Coroutine))
-				{
-					y = new Coroutine(owner, nested);
-					EngineLoop.coroutines.Add((Coroutine)y);
-					((Coroutine)y).Advance();
-				}
+				if (y is IEnumerator nested) y = Start(owner, nested);
 				if (y is Coroutine child)
 				{
 					if (child.done) continue;
@@ -86,30 +89,22 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<MonoBehaviour> pendingStart = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal static readonly List<Timer> timers = new List<Timer>();
 		static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static bool inFrame, inEndOfFrame;
 		internal static string pendingScene;
-
-		internal class Timer { public MonoBehaviour owner; public string method; public float due; public Object destroyTarget; }
 
 		/// <summary>Advances one frame by deltaTime seconds (scaled by Time.timeScale).</summary>
 		public static void Step(float deltaTime)
 		{
 			inFrame = true;
-			Time.unscaledDeltaTime = deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
 			RunStarts();
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Send(mb, "Update");
-			RunTimers();
+			SendToStarted("Update");
 			RunCoroutines(false);
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Send(mb, "LateUpdate");
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Send(mb, "OnGUI");
+			SendToStarted("LateUpdate");
+			SendToStarted("OnGUI");
 			inEndOfFrame = true;
 			RunCoroutines(true);
 			inEndOfFrame = false;
@@ -138,10 +133,10 @@ namespace UnityEngine
 				go.destroyed = true;
 				foreach (Component c in go.components) c.destroyed = true;
 			}
-			objects.Clear(); behaviours.Clear(); pendingStart.Clear(); coroutines.Clear(); timers.Clear(); pendingDestroy.Clear();
+			objects.Clear(); behaviours.Clear(); pendingStart.Clear(); coroutines.Clear(); pendingDestroy.Clear();
 			pendingScene = null;
 			inFrame = inEndOfFrame = false;
-			Time.deltaTime = Time.unscaledDeltaTime = Time.time = 0f;
+			Time.deltaTime = Time.time = 0f;
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
 			Input.Clear();
@@ -169,16 +164,10 @@ namespace UnityEngine
 			}
 		}
 
-		static void RunTimers()
+		static void SendToStarted(string message)
 		{
-			foreach (Timer t in timers.ToArray())
-			{
-				if (t.owner != null && t.owner.destroyed) { timers.Remove(t); continue; }
-				if (Time.time < t.due) continue;
-				timers.Remove(t);
-				if (t.destroyTarget != null) DestroyLater(t.destroyTarget, 0f);
-				else Call(t.owner, t.method, true);
-			}
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+				if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Send(mb, message);
 		}
 
 		static void RunCoroutines(bool endOfFrame)
@@ -278,11 +267,9 @@ namespace UnityEngine
 		}
 
 		// ---- destruction ----
-		internal static void DestroyLater(Object obj, float t)
+		internal static void DestroyLater(Object obj)
 		{
-			if (obj == null) return;
-			if (t > 0f) timers.Add(new Timer { destroyTarget = obj, due = Time.time + t });
-			else if (!pendingDestroy.Contains(obj)) pendingDestroy.Add(obj);
+			if (obj != null && !pendingDestroy.Contains(obj)) pendingDestroy.Add(obj);
 		}
 
 		static void FlushDestroys()

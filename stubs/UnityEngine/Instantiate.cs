@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	static class Cloner
 	{
-		internal static Object Clone(Object original, Transform parent, bool worldStays, Tuple<Vector3, Quaternion> place)
+		internal static Object Clone(Object original, Transform parent, Tuple<Vector3, Quaternion> place)
 		{
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
 			if (srcGo == null)
@@ -26,7 +26,7 @@ namespace UnityEngine
 				if (kv.Key is Component c && !(c is Transform))
 					CopyFields(c, kv.Value, map, c.GetType(), typeof(Component));
 
-			if (parent != null) root.transform.SetParent(parent, worldStays);
+			if (parent != null) root.transform.SetParent(parent, false);
 			if (place != null)
 			{
 				root.transform.position = place.Item1;

@@ -25,8 +25,7 @@ namespace UnityEngine
 		public override int GetHashCode() => instanceId;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { EngineLoop.DestroyLater(obj, t); }
+		public static void Destroy(Object obj) { EngineLoop.DestroyLater(obj); }
 		public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
@@ -35,10 +34,10 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, false, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, null);
+		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null);
+		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, null);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-			(T)Cloner.Clone(original, null, false, Tuple.Create(position, rotation));
+			(T)Cloner.Clone(original, null, Tuple.Create(position, rotation));
 
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static Object FindObjectOfType(Type type)

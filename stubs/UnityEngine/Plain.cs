@@ -1,5 +1,4 @@
 // Stands in for Unity's plain engine parts (animation, camera, particles, meshes, sprites, Android bridge, IMGUI, forms): they store what they are given and simulate nothing.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -17,11 +16,9 @@ namespace UnityEngine
 		public void SetBool(int id, bool value) { parameters[id] = value; }
 		public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
 		public void SetFloat(int id, float value) { parameters[id] = value; }
-		public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
 		public void SetInteger(int id, int value) { parameters[id] = value; }
 		public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
 		public void SetTrigger(int id) { parameters[id] = true; }
-		public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
 		public void ResetTrigger(int id) { parameters[id] = false; }
 		public float GetFloat(string name) => GetFloat(StringToHash(name));
 		public float GetFloat(int id) => parameters.TryGetValue(id, out object v) && v is float f ? f : 0f;
@@ -135,9 +132,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite();
 	}
 
 	public class SpriteRenderer : Component
@@ -185,7 +180,6 @@ namespace UnityEngine
 
 	public class WWWForm
 	{
-		internal readonly List<Tuple<string, byte[], string>> files = new List<Tuple<string, byte[], string>>();
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { files.Add(Tuple.Create(fieldName, contents, fileName)); }
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { }
 	}
 }

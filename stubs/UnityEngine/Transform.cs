@@ -113,11 +113,6 @@ namespace UnityEngine
 			get { return anchoredPos - Vector2.Scale(size, piv); }
 			set { Vector2 d = value - offsetMin; size -= d; anchoredPos += Vector2.Scale(d, Vector2.one - piv); }
 		}
-		public Vector2 offsetMax
-		{
-			get { return anchoredPos + Vector2.Scale(size, Vector2.one - piv); }
-			set { Vector2 d = value - offsetMax; size += d; anchoredPos += Vector2.Scale(d, piv); }
-		}
 
 		public Rect rect
 		{

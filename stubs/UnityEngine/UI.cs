@@ -79,8 +79,7 @@ namespace UnityEngine.UI
 	public class Slider : Selectable
 	{
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
-		float current, min, max = 1f;
-		public float minValue { get { return min; } set { min = value; this.value = current; } }
+		float current, max = 1f;
 		public float maxValue { get { return max; } set { max = value; this.value = current; } }
 		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 		public float value
@@ -88,7 +87,7 @@ namespace UnityEngine.UI
 			get { return current; }
 			set
 			{
-				float v = Mathf.Clamp(value, min, max);
+				float v = Mathf.Clamp(value, 0f, max);
 				if (v == current) return;
 				current = v;
 				onValueChanged.Invoke(v);
