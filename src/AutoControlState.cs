@@ -129,7 +129,7 @@ public class AutoControlState : FSMState
 	private Vector3 ShotInFlight()
 	{
 		BallController ball = this.player.ball;
-		bool isOwnShot = ball.teamID == this.player.courtBasketID;
+		bool isOwnShot = this.player.isOffense();
 		// The basket shot at: the own one on offence, the defended one otherwise.
 		Vector3 basket = (isOwnShot ? this.player.basketController : this.player.matchupPlayer.basketController).fixedBasketPosition.FloorPosition();
 		if (!isOwnShot && this.decisionDelay <= 0f && ball.GetElapsedDurationPercent() < 0.3f && this.player.situation.distanceFromBall.GetValue() < 2f)

@@ -94,10 +94,14 @@ public class BSGameManager : MonoBehaviour
 	/// </summary>
 	static bool IsNewMatch()
 	{
-		if (quarter <= 1 || teamAStats == null || teamBStats == null)
-		{
-			return true;
-		}
+		return quarter <= 1 || teamAStats == null || teamBStats == null || IsMatchDecided();
+	}
+
+	/// <summary>
+	/// The last quarter (or an extra one) has been played and the score is not tied.
+	/// </summary>
+	static bool IsMatchDecided()
+	{
 		return quarter - 1 >= BSGameplaySettings.Game_Quarter_Index && teamAStats.GetOverallScore() != teamBStats.GetOverallScore();
 	}
 
@@ -360,12 +364,11 @@ public class BSGameManager : MonoBehaviour
 			players[i].position = players[i].position.FloorPosition();
 			players[i].ChangeActionState(PlayerController.ActionStateID.Idle);
 		}
-		int scoreA = teamAStats.GetOverallScore();
-		int scoreB = teamBStats.GetOverallScore();
-		if (quarter - 1 >= BSGameplaySettings.Game_Quarter_Index && scoreA != scoreB)
+		if (IsMatchDecided())
 		{
 			TeamPlayerSelectionManager selection = TeamPlayerSelectionManager.Instance;
-			endGame.ShowWinner((scoreA > scoreB ? selection.Team1 : selection.Team2).logoLocation);
+			bool isTeamAWinner = teamAStats.GetOverallScore() > teamBStats.GetOverallScore();
+			endGame.ShowWinner((isTeamAWinner ? selection.Team1 : selection.Team2).logoLocation);
 		}
 		else
 		{

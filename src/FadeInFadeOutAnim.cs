@@ -7,6 +7,12 @@ public class FadeInFadeOutAnim : MonoBehaviour
 {
     public float duration = 0.25f;
     float targetAlpha = 1f;
+    CanvasGroup group;
+
+    void Awake()
+    {
+        group = GetComponent<CanvasGroup>();
+    }
 
     public void Show()
     {
@@ -20,7 +26,6 @@ public class FadeInFadeOutAnim : MonoBehaviour
 
     void Update()
     {
-        CanvasGroup group = GetComponent<CanvasGroup>();
         group.alpha = Mathf.MoveTowards(group.alpha, targetAlpha, Time.deltaTime / duration);
     }
 }

@@ -25,7 +25,7 @@ public class PlayerConfig : ScriptableObject
 
     public List<BasketPlayer> GetActivePlayersOfTeam(Teams team, int[] excludedIDs = null)
     {
-        return GetPlayersOfTeam(team).FindAll(p => !p.isLockedByDefault && (excludedIDs == null || Array.IndexOf(excludedIDs, p.currentIndex) < 0));
+        return GetPlayersOfTeam(team).FindAll(p => !p.isLockedByDefault && (excludedIDs == null || !excludedIDs.Exist(p.currentIndex)));
     }
 
     public List<BasketPlayer> GetActivePlayersOfTeamInConference(Teams team, Conference conference)
