@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 // The campaign panels inside "ScreenTest": team selection, conference and difficulty, eliminations, playoffs.
@@ -27,14 +26,7 @@ public static partial class MenuScene
 
 		c.campaignSelection = SceneKit.Obj("CampaignSelection", go.transform, false);
 		var cs = c.campaignSelection.transform;
-		var option = SceneKit.Add<OptionListButton>("Difficulty", cs);
-		option.text = SceneKit.Label("Text", option.transform);
-		option.leftButton = SceneKit.Button("Left", option.transform, option.OnLeftClick);
-		option.rightButton = SceneKit.Button("Right", option.transform, option.OnRightClick);
-		option.optionList = new List<string>();
-		option.OnIndexChanged = new UnityEvent();
-		option.OnIndexChanged.AddListener(c.DifficultyChanged);
-		c.difficultyOption = option;
+		c.difficultyOption = Option("Difficulty", cs, c.DifficultyChanged, "rookie", "veteran", "legend", "hardcore");
 		c.scrollViews = new List<GameObject>();
 		for (int d = 1; d <= 4; d++)
 		{

@@ -21,9 +21,6 @@ public static partial class MenuScene
 		var title = menu.AddComponent<TitleScreen>();
 		BuildMainScreen(main);
 		var picker = SceneKit.RosterPicker(root.transform);
-		var prefab = picker.avatarSelection.selectableAvatarPrefab;
-		if (prefab.GetComponent<Button>() == null)
-			prefab.AddComponent<Button>().onClick.AddListener(prefab.GetComponent<SelectableAvatar>().OnClick);
 		BuildVersusScreen(versus, picker);
 		BuildTitle(title);
 

@@ -141,7 +141,6 @@ public class CampaignTests : GameTest
 		Teams third = Enemy(c);
 
 		Restart();
-		BSGameplaySettings.campaign_difficulty_level = 1;
 		c = OpenCampaign();
 		SwipeTo(c, MyTeam);
 		Assert.Equal("1", c.winText.text);

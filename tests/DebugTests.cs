@@ -69,7 +69,6 @@ public class DebugTests : GameTest
 		sample.RequestPermission();
 		Assert.Equal("READ_PHONE_STATE is already permitted!!", text.text);
 		Assert.Single(UniAndroidPermission.Requested);
-		UniAndroidPermission.Granted.Clear();
 
 		var custom = SceneKit.Add<TestCustomEvent>("TestCustomEvent", null);
 		custom.testEvent = true;

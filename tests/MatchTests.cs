@@ -13,11 +13,6 @@ public class MatchTests : GameTest
 	BallController Ball => gm.ball;
 	PlayerController User => gm.players.First(p => p.mainActionStatedID == State.Control);
 
-	public MatchTests()
-	{
-		PlayerAnimatorController.hash.isLocksEvaluated = false;
-	}
-
 	void LoadMatch()
 	{
 		Load("Test_101");

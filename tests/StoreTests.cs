@@ -8,12 +8,6 @@ using Xunit;
 // Job 10, the store in "ScreenTest": opening, listing, buying (coins, gems, cash, video), equipping, preview, back.
 public class StoreTests : GameTest
 {
-	public StoreTests()
-	{
-		Purchaser.FailedPurchases.Clear();
-		Purchaser.PurchaseCompleted = null;
-	}
-
 	static BSStoreMenu Store { get { return BSStoreMenu.Instance(); } }
 
 	static void Click(string name)
