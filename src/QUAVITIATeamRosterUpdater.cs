@@ -99,6 +99,7 @@ public class QUAVITIATeamRosterUpdater : MonoBehaviour
         }else{
             controller.ChangeAlpha(defaultTeam, false , false);
         }
+        lastTeamSelected = defaultTeam;
         TeamChanged(defaultTeam);
         SetTeamPlayers();
     }

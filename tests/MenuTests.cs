@@ -154,6 +154,18 @@ public class MenuTests : GameTest
 		Assert.Contains(versus.team1Updater.GetComponent<QUAVITIATeamAnnouncer>().GetTeamGroupName(picked), MasterAudio.PlayedSounds);
 		Assert.False(Child(versus.team2Updater.GetComponent<QUAVITIATeamRosterController>().content, picked.ToString()).gameObject.activeSelf);
 
+		// Back and in again: the side is back on its default, and the same pick is announced, published and played.
+		Click("VersusScreen/Back");
+		Click("PlaySingleGame");
+		Step();
+		Assert.Equal(Teams.Alaska, selection.Team1.TeamID);
+		MasterAudio.PlayedSounds.Clear();
+		int pages = Enumerable.Range(0, content.childCount).Count(i => content.GetChild(i).gameObject.activeSelf);
+		Drag(versus.team1Updater, (versus.team1Updater.GetComponent<QUAVITIATeamRosterController>().GetIndexByTeam(picked) - 1) / (float)(pages - 1));
+		Assert.Equal(picked, selection.Team1.TeamID);
+		Assert.Equal(starters[0].currentIndex, selection.Team1Player1.currentIndex);
+		Assert.Contains(versus.team1Updater.GetComponent<QUAVITIATeamAnnouncer>().GetTeamGroupName(picked), MasterAudio.PlayedSounds);
+
 		Click("VersusScreen/Play");
 		Step();
 		Assert.Equal("Test_101", SceneManager.GetActiveScene().name);
