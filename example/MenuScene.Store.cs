@@ -29,6 +29,7 @@ public static partial class MenuScene
 		items.infoPanel = store.infoPanel;
 		items.items = new List<Item>();
 		items.itemsContentInfo = new List<ItemScrollableContentInfo>();
+		CompleteProject.Purchaser.PurchaseCompleted = items.UnlockSpecialItem;
 
 		categories.itemMenu = items;
 		store.categoryMenu = categories;

@@ -130,14 +130,21 @@ public class StoreTests : GameTest
 	{
 		StartWith();
 		OpenCategory("GEMS");
+		Assert.Equal(0, Tile("Remove Ads").stateButton.currentState);
 		Click(Tile("50 Gems"));
 		Yes();
-		Assert.Equal(new[] { "gems_small" }, Purchaser.FailedPurchases);
+		Click(Tile("Remove Ads"));
+		Yes();
+		Assert.Equal(new[] { "gems_small", "removeads" }, Purchaser.FailedPurchases);
 		Assert.Equal(0, UserModel.instance.gems.GetAmount());
 
-		Purchaser.PurchaseCompleted = code => BSStoreMenu.Instance().itemMenu.UnlockSpecialItem(code);
 		Purchaser.CompletePurchaseForTest("gems_small");
 		Assert.Equal(50, UserModel.instance.gems.GetAmount());
+		Purchaser.CompletePurchaseForTest("removeads");
+		Assert.True(UserModel.instance.IsRemoveAds);
+		Load("ScreenTest");
+		Step();
+		Assert.Empty(IronSource.Shown);
 		Restart();
 		Assert.Equal(50, UserModel.instance.gems.GetAmount());
 	}

@@ -12,7 +12,7 @@ namespace CompleteProject
 		// Every product id a purchase was asked for (each one failed).
 		public static readonly List<string> FailedPurchases = new List<string>();
 
-		// Host/test: where a completed purchase is granted (the store's UnlockSpecialItem); nothing wires it by default.
+		// Host/test: where a completed purchase is granted (the store's UnlockSpecialItem, wired by the menu scene's store builder).
 		public static Action<string> PurchaseCompleted;
 
 		// An unpaid store has no localized prices.
