@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// "Test_101": the match (game manager, four players, ball, baskets, camera, crowd, momentum bars, quarter screen).
+// "Test_101": the match (game manager, four players, ball, baskets, camera, crowd, momentum bars, quarter screen, settings).
 public static partial class MatchScene
 {
 	public static void Build()
@@ -54,6 +54,12 @@ public static partial class MatchScene
 		gm.endGame = endGame;
 
 		gm.quarterScreen = BuildQuarterScreen(t);
+		// The in-game settings: the menu's panel in its in-game form, opened by the pause button; Exit goes back to the menu.
+		var settings = MenuScene.BuildSettings(t);
+		settings.isPregamePanel = false;
+		settings.isIngamePanel = true;
+		settings.exitEvent = MenuScene.Event(() => SceneLoader.LoadScene("ScreenTest"));
+		SceneKit.Button("Pause", t, () => SettingsPanel.Show(true));
 		BuildAdBoards(t);
 		root.SetActive(true);
 	}

@@ -170,7 +170,7 @@ public static partial class MenuScene
 		UiButton("TapToStart", title.titleScreen.transform, title.TapToStart);
 	}
 
-	static SettingsPanel BuildSettings(Transform root)
+	internal static SettingsPanel BuildSettings(Transform root)
 	{
 		var settings = SceneKit.Obj("Settings", root, false).AddComponent<SettingsPanel>();
 		settings.isPregamePanel = true;
@@ -217,7 +217,7 @@ public static partial class MenuScene
 		return button;
 	}
 
-	static UnityEvent Event(UnityAction action)
+	internal static UnityEvent Event(UnityAction action)
 	{
 		var e = new UnityEvent();
 		e.AddListener(action);

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The menu scene's jobs (splash, main menu, versus, settings, modal, coin HUD, tour, avatar picker, team tile),
-// each run from "ScreenTest" as the start builds it.
+// each run from "ScreenTest" as the start builds it (the in-game settings from the match, "Test_101").
 public class MenuTests : GameTest
 {
 	static void OpenMenu()
@@ -257,15 +257,11 @@ public class MenuTests : GameTest
 	[Fact]
 	public void InGameSettingsKeepMatchRulesAndExitAsks()
 	{
-		OpenMenu();
+		SceneLoader.tapToStart = false;
 		ScreenManagerSingleton.Instance.isOnCampaignMode = true;
-		var settings = SettingsPanel.Instance();
-		bool exited = false;
-		settings.exitEvent = new UnityEngine.Events.UnityEvent();
-		settings.exitEvent.AddListener(() => exited = true);
-		settings.isPregamePanel = false;
-		settings.isIngamePanel = true;
-		SettingsPanel.Show(true);
+		Load("Test_101");
+		Step();
+		Click("Pause");
 		Click("DifficultyRow/Difficulty/Right");
 		Assert.Equal(1, BSGameplaySettings.difficulty_level);
 		Click("Ingame/Language/Right");
@@ -273,11 +269,18 @@ public class MenuTests : GameTest
 		Click("Ingame/Exit");
 		Assert.Equal("Do you want to exit?", Find<ModalPanel>().question.text);
 		Click("Panel/No");
-		Assert.False(exited);
+		Click("SettingsWindow/Continue");
+		Step();
+		Assert.Equal("Test_101", SceneManager.GetActiveScene().name);
+		Assert.False(Find<SettingsPanel>().settingsPanelObject.activeSelf);
+
+		Click("Pause");
 		Click("Ingame/Exit");
 		Click("Panel/Yes");
-		Assert.True(exited);
+		Step();
+		Assert.Equal("ScreenTest", SceneManager.GetActiveScene().name);
 		Assert.False(ScreenManagerSingleton.Instance.isOnCampaignMode);
+		Assert.Equal(LanguageType.ENGLISH, LanguageController.CurrentLanguage);
 	}
 
 	[Fact]
