@@ -270,9 +270,11 @@ public class MenuTests : GameTest
 		Assert.Equal("Do you want to exit?", Find<ModalPanel>().question.text);
 		Click("Panel/No");
 		Click("SettingsWindow/Continue");
-		Step();
+		var clock = Find<BSGameManager>().timeRemaining;
+		Run(8f);
 		Assert.Equal("Test_101", SceneManager.GetActiveScene().name);
 		Assert.False(Find<SettingsPanel>().settingsPanelObject.activeSelf);
+		Assert.True(Find<BSGameManager>().timeRemaining < clock);
 
 		Click("Pause");
 		Click("Ingame/Exit");
