@@ -39,9 +39,8 @@ public class ChampionSceneController : MonoBehaviour {
 			currentDifficulty = difficulty;
 			currentTeam = team;
 		}
-		// Text always uses the static cup type, even outside campaign mode where the shown trophy
-		// comes from the inspector values.
-		textFx.SetText ("YOU ARE THE " + cupType.ToString ().Replace ("_", " "));
+		// The text names the cup whose trophy is shown.
+		textFx.SetText ("YOU ARE THE " + currentCupType.ToString ().Replace ("_", " "));
 		ShowTrophy (currentCupType, currentDifficulty);
 		CloudOnce.Achievements.Campaigning.Unlock();
 	}
@@ -51,10 +50,11 @@ public class ChampionSceneController : MonoBehaviour {
 	/// main screen.
 	/// </summary>
 	public void Click(){
-		// Outside campaign mode the scene load starts but the unlock and reward below still run on
-		// this click.
-		if (!ScreenManagerSingleton.Instance.isOnCampaignMode)
+		// Outside campaign mode the click only returns to the menu: no trophy, no reward.
+		if (!ScreenManagerSingleton.Instance.isOnCampaignMode) {
 			SceneLoader.LoadScene ("ScreenTest");
+			return;
+		}
 		
 		UserModel.instance.unlockedTrophies.UnlockTrophy (currentTeam, currentCupType, currentDifficulty);
 		// Guards against paying the reward twice when the button is clicked again.

@@ -213,9 +213,10 @@ public class FreePopupController : MonoBehaviour {
         // This runs whether or not focus was gained, so the grid closes gaps left by destroyed
         // buttons.
         grid.Reposition();
-        // KillAll stops every DOTween tween in the game, not only this button's, before the wobble
-        // restarts.
+        // KillAll stops every DOTween tween in the game, not only this button's, and a pending
+        // ResetDelay is stopped too, so only one wobble runs after the restart.
         DOTween.KillAll(false);
+        StopAllCoroutines();
         TurnLeft();
     }
 

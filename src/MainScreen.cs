@@ -174,6 +174,6 @@ public class MainScreen : MonoBehaviour
 
     private void HideCredits()
     {
-        creditsButton.GetComponent<RectTransform>().DOAnchorPos(new Vector3(2000f, userPanelInitialPosition.y, userPanelInitialPosition.z), tweenSpeed);
+        creditsButton.GetComponent<RectTransform>().DOAnchorPos(new Vector3(2000f, creditsInitialPosition.y, creditsInitialPosition.z), tweenSpeed);
     }
 }

@@ -115,9 +115,9 @@ public class QUAVITIACampaignController : MonoBehaviour {
 
         UIScrollSnap scrollSnap = teamRosterController.GetComponent<UIScrollSnap>();
 
-        // Handlers are added, not replaced, so each run of this coroutine adds one more call to
-        // progress and announcer.
-        scrollSnap.OnLerpDoneAction += () =>
+        // The handler is assigned, not added, so a rerun of this coroutine replaces it and a swipe
+        // refreshes progress and plays the announcer once.
+        scrollSnap.OnLerpDoneAction = () =>
         {
             ShowTeamProgress();
             BasketballTeam basketballTeam = teamRosterController.GetCurrentTeamSelected("CheckCampaignManagerFinishInitializing");

@@ -149,11 +149,14 @@ public class QUAVITIATeamPlayer : MonoBehaviour
 		}
 
 		var newStarterList = new List<BasketPlayer>();
+		// With fewer than two other players there is no new pair to draw, so the pair on screen
+		// stays; the loop below needs two entries to end.
+		if (templist.Count < 2)
+			return new List<BasketPlayer> { CurrentPlayer, otherPortrait.CurrentPlayer };
 		var starter1Index = UnityEngine.Random.Range(0,templist.Count);
 		var starter2Index = UnityEngine.Random.Range(0,templist.Count);
 
-		// This loop never ends when templist has fewer than two entries. Range(0, n) draws from 0
-		// to n-1, so n=1 always gives 0.
+		// Range(0, n) draws from 0 to n-1; the second draw repeats until it differs.
 		while (starter1Index == starter2Index){
 			starter2Index = UnityEngine.Random.Range(0,templist.Count);
 		}

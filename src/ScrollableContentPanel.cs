@@ -78,6 +78,7 @@ public class ScrollableContentPanel : MonoBehaviour
         }
 
         cachedContents.Clear();
+        contentPanel.GetComponent<RectTransform>().sizeDelta = Vector2.zero;
     }
 
     //clear all gameObjects

@@ -264,7 +264,7 @@ public class SettingsPanel : MonoBehaviour
     {
         // Settings are written before the panel closes and before continueEvent runs.
         QUAVITIAPref.SaveUserSettings();
-        if (QuickSettings.Instance != null &&  QuickSettings.Instance.gameObject.activeInHierarchy)
+        if (QuickSettings.Instance != null &&  !QuickSettings.Instance.gameObject.activeInHierarchy)
         {
             QuickSettings.Instance.gameObject.SetActive(true);
 

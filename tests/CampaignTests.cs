@@ -82,6 +82,12 @@ public class CampaignTests : GameTest
 		Assert.Equal("not started", c.campaignText.text);
 		Assert.Equal("Start Campaign", c.startButtonText.text);
 		Assert.False(c.resetButton.interactable);
+		Click(c.teamSelection, "Start");
+		Click(c.campaignSelection, "Back");
+		DarkTonic.MasterAudio.MasterAudio.PlayedSounds.Clear();
+		SwipeTo(c, Teams.Alaska);
+		Assert.Equal(new[] { "teamname_alaska" }, DarkTonic.MasterAudio.MasterAudio.PlayedSounds.Where(s => s.StartsWith("teamname_")));
+		SwipeTo(c, MyTeam);
 
 		Click(c.teamSelection, "Start");
 		Click(c.difficultyOption, "Right");
@@ -274,6 +280,15 @@ public class CampaignTests : GameTest
 		Assert.Equal("ScreenTest", SceneManager.GetActiveScene().name);
 
 		ScreenManagerSingleton.Instance.isOnCampaignMode = false;
+		Load("Championship_scene");
+		champion = Find<ChampionSceneController>();
+		Assert.Equal("YOU ARE THE COMMISSIONERS CUP", champion.textFx.text);
+		coins = UserModel.instance.coins.GetAmount();
+		Click(champion, "Claim");
+		Step();
+		Assert.Equal(coins, UserModel.instance.coins.GetAmount());
+		Assert.False(UserModel.instance.unlockedTrophies.IsUnlockedTrophy(champion.currentTeam, CupType.COMMISSIONERS_CUP, 1));
+		Assert.Equal("ScreenTest", SceneManager.GetActiveScene().name);
 		var c = OpenCampaign();
 		SwipeTo(c, MyTeam);
 		Click(c.teamSelection, "Start");

@@ -80,6 +80,7 @@ public class MenuTests : GameTest
 		Run(0.6f);
 		Assert.Equal(new Vector3(-1000, 0, 0), main.leftPanel.localPosition);
 		Assert.Equal(new Vector3(1000, 0, 0), main.rightPanel.localPosition);
+		Assert.Equal(new Vector2(2000, -300), main.creditsButton.GetComponent<RectTransform>().anchoredPosition);
 	}
 
 	[Fact]

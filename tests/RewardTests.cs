@@ -113,6 +113,7 @@ public class RewardTests : GameTest
 		var popup = Object.FindObjectOfType<FreePopupController>();
 		Run(0.5f);
 		Assert.NotEqual(Quaternion.identity, popup.freeCoinButton.localRotation);
+		Run(2.5f);
 		Click(popup.freeCoinButton.gameObject);
 		Assert.True(popup.holder.activeSelf);
 
@@ -128,5 +129,8 @@ public class RewardTests : GameTest
 		Assert.Equal(0, User.coins.GetAmount());
 		Click(popup.closeButton);
 		Assert.False(popup.holder.activeSelf);
+		// Opening restarted the wobble; it now rests 6.5 s with no second wobble from the rest pending before.
+		Run(2f);
+		for (int i = 0; i < 150; i++, Step()) Assert.Equal(0f, popup.freeCoinButton.localRotation.z);
 	}
 }
