@@ -200,6 +200,8 @@ public class IronSourceManager : MonoBehaviour {
 
     void InterstitialAdClosedEvent()
     {
+        // A shown interstitial is used up; the next one is loaded for the following request.
+        IronSource.Agent.loadInterstitial();
     }
 
     void InterstitialAdReadyEvent()

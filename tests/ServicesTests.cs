@@ -26,7 +26,8 @@ public class ServicesTests : GameTest
 	static string Message { get { return ModalPanel.Instance().question.text; } }
 
 	// The menu's first opening makes the manager, which starts the SDK on the first frame; the main menu's
-	// interstitial then shows each time the player is back at the menu, unless ads were removed.
+	// interstitial then shows each time the player is back at the menu, unless ads were removed. Closing it loads
+	// the next, which here is ready at once for the title screen's request.
 	[Fact]
 	public void IronSourceInterstitialShowsBackAtTheMainMenuUnlessAdsAreRemoved()
 	{
@@ -40,7 +41,7 @@ public class ServicesTests : GameTest
 		PlayerPrefs.SetInt("removeAds", 0);
 		Load("ScreenTest");
 		Step();
-		Assert.Equal(new[] { "interstitial:mainscreen" }, IronSource.Shown);
+		Assert.Equal(new[] { "interstitial:mainscreen", "interstitial:titlescreen" }, IronSource.Shown);
 	}
 
 	[Fact]
