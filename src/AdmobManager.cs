@@ -76,7 +76,8 @@ public class AdmobManager:MonoBehaviour
 	/// <returns></returns>
 	private bool IsMainInstance ()
 	{
-		if (instance == null) {
+		// Instance may already hold this object when it was read before this Start.
+		if (instance == null || instance == this) {
 			instance = this;
 			// The first instance survives scene loads; later ones are destroyed.
 			DontDestroyOnLoad (gameObject);
@@ -221,11 +222,12 @@ public class AdmobManager:MonoBehaviour
 		if (isRequestingCacheRewarded)
 			return;
 
-		isRequestingCacheRewarded = true;
-
-
-		// No null check here, so a placement without an AdMob unit will throw.
+		// A placement without an AdMob unit requests nothing and leaves the flag clear.
 		AdsUnitConfig adsUnitConfig = GM.Instance.Config.ads.GetAdsUnitConfig (AdsServiceNetwork.AdMob, placement);
+		if (adsUnitConfig == null)
+			return;
+
+		isRequestingCacheRewarded = true;
 		AdRequest request = new AdRequest.Builder ().Build ();
 
 		rewardBasedVideo.LoadAd (request, adsUnitConfig.unitId);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using CloudOnce;
@@ -76,6 +77,22 @@ public class ServicesTests : GameTest
 		Assert.Equal(0, paid);
 		admob.ShowRewardedAds(PlacementName.MainMenu, () => paid++);
 		Assert.Equal(1, paid);
+
+		// Without an AdMob unit nothing is requested (the config is put back even if that throws); the next
+		// request still loads a video that pays.
+		var ads = GM.Instance.Config.ads;
+		GM.Instance.Config.ads = new AdsSettings { units = new List<AdsUnitConfig>() };
+		Record.Exception(() => admob.CacheRewarded(PlacementName.MainMenu));
+		GM.Instance.Config.ads = ads;
+		admob.ShowRewardedAds(PlacementName.MainMenu, () => paid++);
+		admob.ShowRewardedAds(PlacementName.MainMenu, () => paid++);
+		Assert.Equal(2, paid);
+
+		// A manager the getter made, so read before its Start, keeps itself.
+		Restart();
+		admob = AdmobManager.Instance;
+		Step();
+		Assert.True(admob != null);
 	}
 
 	[Fact]
