@@ -9,8 +9,8 @@ public class PlatformDisabled : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Only enableAndroid is read, so this setting applies on every platform.
-        gameObject.SetActive(enableAndroid);
+        // iOS reads enableiOS; every other platform reads enableAndroid.
+        gameObject.SetActive(Application.platform == RuntimePlatform.IPhonePlayer ? enableiOS : enableAndroid);
     }
 
     // Update is called once per frame
