@@ -43,9 +43,27 @@ public class AdsTester : MonoBehaviour
 				isIronSourceInit = true;
 				// The string passed is a placeholder key and must be replaced for real use.
 				IronSource.Agent.init ("IRONSOURCE_APP_KEY");
-				// Only one interstitial load is ever requested; nothing here asks for another
-				// after a failure or after it has been shown.
+				// The first interstitial load; a failed or closed one asks for the next.
 				IronSource.Agent.loadInterstitial ();
+		}
+
+		// Drops what INIT subscribed, so the SDK's static events do not call a destroyed tester.
+		void OnDestroy() {
+				IronSourceEvents.onRewardedVideoAdOpenedEvent -= RewardedVideoAdOpenedEvent;
+				IronSourceEvents.onRewardedVideoAdClosedEvent -= RewardedVideoAdClosedEvent;
+				IronSourceEvents.onRewardedVideoAvailabilityChangedEvent -= RewardedVideoAvailabilityChangedEvent;
+				IronSourceEvents.onRewardedVideoAdStartedEvent -= RewardedVideoAdStartedEvent;
+				IronSourceEvents.onRewardedVideoAdEndedEvent -= RewardedVideoAdEndedEvent;
+				IronSourceEvents.onRewardedVideoAdRewardedEvent -= RewardedVideoAdRewardedEvent;
+				IronSourceEvents.onRewardedVideoAdShowFailedEvent -= RewardedVideoAdShowFailedEvent;
+
+				IronSourceEvents.onInterstitialAdReadyEvent -= InterstitialAdReadyEvent;
+				IronSourceEvents.onInterstitialAdLoadFailedEvent -= InterstitialAdLoadFailedEvent;
+				IronSourceEvents.onInterstitialAdShowSucceededEvent -= InterstitialAdShowSucceededEvent;
+				IronSourceEvents.onInterstitialAdShowFailedEvent -= InterstitialAdShowFailedEvent;
+				IronSourceEvents.onInterstitialAdClickedEvent -= InterstitialAdClickedEvent;
+				IronSourceEvents.onInterstitialAdOpenedEvent -= InterstitialAdOpenedEvent;
+				IronSourceEvents.onInterstitialAdClosedEvent -= InterstitialAdClosedEvent;
 		}
 
 		private void Log(string msg) {
@@ -95,6 +113,7 @@ public class AdsTester : MonoBehaviour
 		void InterstitialAdLoadFailedEvent(IronSourceError error)
 		{
 				Log ("IRON INTER FAIL" + error.getDescription ());
+				IronSource.Agent.loadInterstitial ();
 		}
 
 		void InterstitialAdShowSucceededEvent()
@@ -111,11 +130,13 @@ public class AdsTester : MonoBehaviour
 
 		void InterstitialAdClosedEvent()
 		{
+				isInterstitialReady = false;
+				IronSource.Agent.loadInterstitial ();
 		}
 
 		void InterstitialAdReadyEvent()
 		{
-				// Never reset to false, so after a show this flag keeps reading as ready.
+				// Set by each load; cleared when the shown interstitial closes.
 				isInterstitialReady = true;
 		}
 

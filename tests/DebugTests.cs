@@ -42,10 +42,18 @@ public class DebugTests : GameTest
 		Step();
 		GUILayout.pressed = "SHOW IRONSOURCE REWARDED\n";
 		Step();
-		Assert.Equal(new[] { "interstitial:DefaultInterstitial", "rewarded:DefaultRewardedVideo" }, IronSource.Shown);
+		GUILayout.pressed = "SHOW IRONSOURCE INTERSTITIAL\n";
+		Step();
+		Assert.Equal(new[] { "interstitial:DefaultInterstitial", "rewarded:DefaultRewardedVideo", "interstitial:DefaultInterstitial" },
+			IronSource.Shown);
 		GUILayout.pressed = "INIT IRONSOURCE\n";
 		Step();
 		Assert.Equal("INIT IRONSOURCE\n", GUILayout.pressed);
+
+		// A scene change destroys the tester, which no longer hears the SDK.
+		Load("splash");
+		IronSource.Agent.init("IRONSOURCE_APP_KEY");
+		Assert.Equal("IRON REW AVAIL True\n", tester.logs);
 	}
 
 	[Fact]
