@@ -12,8 +12,10 @@ public class ParseTest : MonoBehaviour {
         // helper along with the current Android activity.
         ParsePush.ParsePushNotificationReceived += (sender, args) =>
         {
-            AndroidJavaClass parseHelper = new AndroidJavaClass ("com.parse.ParseUnityHelper");
-            AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"); AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            // The Java wrappers are disposed after each push so their native references are freed.
+            using (AndroidJavaClass parseHelper = new AndroidJavaClass ("com.parse.ParseUnityHelper"))
+            using (AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
             parseHelper.CallStatic("handleParsePushNotificationReceived", currentActivity, args.StringPayload);
         };
     }

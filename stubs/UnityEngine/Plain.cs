@@ -164,9 +164,10 @@ namespace UnityEngine
 	}
 
 	// No Java runtime here: every call answers null or default.
-	public class AndroidJavaObject
+	public class AndroidJavaObject : System.IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
+		public void Dispose() { }
 		public T Call<T>(string methodName, params object[] args) => default(T);
 		public void CallStatic(string methodName, params object[] args) { }
 		// A Java object field answers a plain object (whose calls answer default), other fields default.
