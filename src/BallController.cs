@@ -867,8 +867,9 @@ public class BallController : MonoBehaviour {
 		Vector3 newTargetPosition = opponent.thisTransform.position + Vector3.up;
 		
 		// The flight aims at ownerPlayer.teammatePlayer, so the owner is picked through the
-		// opponent's teammate.
+		// opponent's teammate; the passer's turnover is raised here, as Grabbed won't see him.
 		ownerPlayer = opponent.teammatePlayer;
+		onTurnover(player);
 		
 		originalPosition = thisTransform.position;
 		targetPosition = newTargetPosition;
@@ -1190,8 +1191,11 @@ public class BallController : MonoBehaviour {
 					tappedPlayer = null;
 				}
 				timeRemainingForAssist = 0.0f;
-				// The turnover goes to the previous owner, before ownerPlayer is replaced below.
-				onTurnover(ownerPlayer);
+				// The turnover goes to the previous owner, before ownerPlayer is replaced below,
+				// unless he is on the grabbing team (an intercepted pass, raised at the throw).
+				if(ownerPlayer.courtBasketID == teamID){
+					onTurnover(ownerPlayer);
+				}
 			}
 		}
 		

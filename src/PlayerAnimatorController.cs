@@ -102,9 +102,9 @@ public class PlayerAnimatorController : MonoBehaviour
         float forwardSpd = Mathf.Abs(forwardSpeed);
         float sideSpd = Mathf.Abs(sideSpeed) * 2;
         
-        // The sign factor restores the direction of forwardSpeed. When forwardSpeed is 0 this
-        // divides 0 by 0, giving NaN.
-        thisAnimator.SetFloat(hash.speed, (forwardSpd + sideSpd) * (forwardSpeed / forwardSpd) * 4);
+        // The sign factor restores the direction of forwardSpeed; a forwardSpeed of 0 counts as
+        // forward.
+        thisAnimator.SetFloat(hash.speed, (forwardSpd + sideSpd) * (forwardSpeed < 0f ? -1f : 1f) * 4);
 
         if (isMirror)
         {

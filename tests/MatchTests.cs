@@ -236,6 +236,7 @@ public class MatchTests : GameTest
 		Input.SetAxis("Vertical", 0f);
 		Step(20);
 		Assert.Equal(false, Param(model, "running"));
+		Assert.Equal(0f, model.GetFloat("speed"));
 	}
 
 	// Rules the jobs rest on.
@@ -255,6 +256,35 @@ public class MatchTests : GameTest
 		Assert.Equal(points, BSGameManager.teamAStats.GetOverallScore());
 		Assert.Equal(points == 3 ? 1 : 0, user.statsTracker.threePointsScored);
 		Assert.Equal(10, MomentumBarManager.MomentumPlayerSide);
+	}
+
+	[Fact]
+	public void ShotAccuracyMeetsTheRatingAtDistanceEight()
+	{
+		LoadMatch();
+		Assert.True(RunUntil(() => gm.isPlay && Has(User) && StateOf(User) == State.Control, 10f));
+		var user = User;
+		float rating = user.rating.shoot.GetValue();
+		foreach (float x in new[] { 5f, 5.1f })
+		{
+			user.position = new Vector3(x, 0f, 0f);
+			Step();
+			Assert.InRange(user.GetAccuracy(), rating, rating + 0.01f);
+		}
+	}
+
+	[Fact]
+	public void InterceptedPassIsThePassersTurnover()
+	{
+		LoadMatch();
+		Assert.True(RunUntil(() => gm.isPlay && Has(User) && StateOf(User) == State.Control, 10f));
+		var passer = User;
+		var interceptor = passer.matchupPlayer;
+		var lost = new List<PlayerController>();
+		Ball.OnTurnover += lost.Add;
+		Ball.InterceptedPass(passer, interceptor, 0.25f);
+		Assert.True(RunUntil(() => Has(interceptor), 3f));
+		Assert.Equal(new[] { passer }, lost);
 	}
 
 	[Fact]
