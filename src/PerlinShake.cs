@@ -11,6 +11,9 @@ public class PerlinShake : MonoBehaviour {
     public float speed = 1.0f;
     public float magnitude = 0.1f;
 
+    private Vector3 originalCamPos;
+    private bool isShaking;
+
     private void Update()
     {
         if (test)
@@ -22,8 +25,10 @@ public class PerlinShake : MonoBehaviour {
 
     public void PlayShake()
     {
-        // Stopping first restarts the shake cleanly, so two shakes never fight over the position.
+        // Stopping first restarts the shake cleanly, so two shakes never fight over the position;
+        // a stopped shake puts the position back first, so the new one starts from it.
         StopAllCoroutines();
+        if (isShaking) transform.localPosition = originalCamPos;
         StartCoroutine("Shake");
     }
 
@@ -36,7 +41,8 @@ public class PerlinShake : MonoBehaviour {
 
         // Captured once, so the position is restored exactly at the end even after many offset
         // frames.
-        Vector3 originalCamPos = transform.localPosition;
+        originalCamPos = transform.localPosition;
+        isShaking = true;
 
 
         // A random noise offset makes each shake follow a different path.
@@ -67,5 +73,6 @@ public class PerlinShake : MonoBehaviour {
         }
 
         transform.localPosition = originalCamPos;
+        isShaking = false;
     }
 }

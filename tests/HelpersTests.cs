@@ -169,6 +169,12 @@ public class HelpersTests : GameTest
 		Assert.Equal(0f, spot.color.a);
 		Run(0.4f);
 		Assert.True(spot.color.a > 0.3f);
+		// A shake started again midway still ends where the first one started.
+		shake.PlayShake();
+		Step(2);
+		shake.PlayShake();
+		Run(0.6f);
+		Assert.Equal(new Vector3(1, 2, 3), shake.transform.localPosition);
 	}
 
 	[Fact]
