@@ -443,21 +443,21 @@ public class BallController : MonoBehaviour {
 
         momentumIndicators[8].SetActive(ownerPlayer.playerArea == PlayerArea.ThreePointLane && momentum <= 30 && momentum > 0);
 
-        momentumIndicators[7].SetActive(ownerPlayer.playerArea == PlayerArea.ThreePointLane && momentum <= 40 && momentum > 31);
+        momentumIndicators[7].SetActive(ownerPlayer.playerArea == PlayerArea.ThreePointLane && momentum <= 40 && momentum > 30);
 
-        momentumIndicators[6].SetActive(ownerPlayer.playerArea == PlayerArea.ThreePointLane && momentum <= 50 && momentum > 41);
+        momentumIndicators[6].SetActive(ownerPlayer.playerArea == PlayerArea.ThreePointLane && momentum <= 50 && momentum > 40);
 
-        momentumIndicators[5].SetActive(ownerPlayer.playerArea == PlayerArea.ThreePointLane && momentum <= 60 && momentum > 51);
+        momentumIndicators[5].SetActive(ownerPlayer.playerArea == PlayerArea.ThreePointLane && momentum <= 60 && momentum > 50);
 
         momentumIndicators[4].SetActive((ownerPlayer.playerArea == PlayerArea.MidRange || ownerPlayer.playerArea == PlayerArea.CloseRange) && momentum <= 20 && momentum > 0);
 
-        momentumIndicators[3].SetActive((ownerPlayer.playerArea == PlayerArea.MidRange || ownerPlayer.playerArea == PlayerArea.CloseRange) && momentum <= 30 && momentum > 21);
+        momentumIndicators[3].SetActive((ownerPlayer.playerArea == PlayerArea.MidRange || ownerPlayer.playerArea == PlayerArea.CloseRange) && momentum <= 30 && momentum > 20);
 
-        momentumIndicators[2].SetActive((ownerPlayer.playerArea == PlayerArea.MidRange || ownerPlayer.playerArea == PlayerArea.CloseRange) && momentum <= 40 && momentum > 31);
+        momentumIndicators[2].SetActive((ownerPlayer.playerArea == PlayerArea.MidRange || ownerPlayer.playerArea == PlayerArea.CloseRange) && momentum <= 40 && momentum > 30);
 
-        momentumIndicators[1].SetActive((ownerPlayer.playerArea == PlayerArea.MidRange || ownerPlayer.playerArea == PlayerArea.CloseRange) && momentum <= 50 && momentum > 41);
+        momentumIndicators[1].SetActive((ownerPlayer.playerArea == PlayerArea.MidRange || ownerPlayer.playerArea == PlayerArea.CloseRange) && momentum <= 50 && momentum > 40);
 
-        momentumIndicators[0].SetActive((ownerPlayer.playerArea == PlayerArea.MidRange || ownerPlayer.playerArea == PlayerArea.CloseRange) && momentum <= 60 && momentum > 51);
+        momentumIndicators[0].SetActive((ownerPlayer.playerArea == PlayerArea.MidRange || ownerPlayer.playerArea == PlayerArea.CloseRange) && momentum <= 60 && momentum > 50);
     }
 
 

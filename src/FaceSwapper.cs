@@ -79,10 +79,11 @@ public class FaceSwapper : MonoBehaviour {
 	            }
 	            else
 	            {
-	                // LoadPNG returns null for a missing file, and tex.width would then throw
-	                // here.
+	                // LoadPNG returns null for a missing file; the sprite then stays null.
 	                Texture2D tex = LoadPNG(tmp.HeadLocation);
-				    head.HeadSprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+	                if (tex != null) {
+				        head.HeadSprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+	                }
 	            }
 			} else {
 				// Resources.Load expects a path relative to a Resources folder, without extension.

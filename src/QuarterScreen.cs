@@ -660,6 +660,7 @@ public class QuarterScreen : MonoBehaviour
             tex.Apply();
 
             byte[] dataToSave = tex.EncodeToPNG();
+            Destroy(tex);
 
             // ----- Save our image
 

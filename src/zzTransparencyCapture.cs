@@ -91,7 +91,11 @@ public class zzTransparencyCapture
 	{
 		float alpha = getAlpha (pColorWhenBlack.r, pColorWhenWhite.r);
 		
-		// Dividing by alpha undoes the premultiply, so 0.3 / 0.5 gives red 0.6.
+		// Dividing by alpha undoes the premultiply, so 0.3 / 0.5 gives red 0.6. Where only the
+		// background shows, alpha is 0 and the pixel is clear.
+		if(alpha == 0){
+			return Color.clear;
+		}
 		return new Color (pColorWhenBlack.r / alpha, pColorWhenBlack.g / alpha, pColorWhenBlack.b / alpha, alpha);
 	}
 	
