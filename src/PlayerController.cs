@@ -902,10 +902,10 @@ public class PlayerController : MonoBehaviour
         float distance = situation.floorDistanceFromBasket.GetValue(accuracyDelay);
         float accuracy;
         // From distance 8 onward, accuracy falls with distance. Rating 0.8 at distance 10 gives
-        // 0.8 / 1.25 = 0.64. At exactly 8 it is the rating, where the blend below ends.
+        // 0.8 / 2 = 0.4. At exactly 8 it is the rating, where the blend below ends.
         if (distance >= 8f)
         {
-            accuracy = rating.shoot.GetValue() / (distance * 0.125f);
+            accuracy = rating.shoot.GetValue() / (distance * 0.5f - 3f);
         }
         else
         {
