@@ -29,9 +29,9 @@ public class IronSourceManager : MonoBehaviour {
 
     private void Awake()
     {
-        // The first manager to wake survives scene loads. Any later copy destroys its own
-        // GameObject so the kept one stays the single manager.
-        if (instance == null)
+        // The first manager to wake survives scene loads, also when Instance found it before this
+        // Awake. Any later copy destroys its own GameObject so the kept one stays the single manager.
+        if (instance == null || instance == this)
         {
             instance = this;
             DontDestroyOnLoad(gameObject);
