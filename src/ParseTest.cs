@@ -9,8 +9,10 @@ public class ParseTest : MonoBehaviour {
     // Use this for initialization
     void Awake () {
         // Every push received on the Unity side is handed, with its raw payload, to the Java
-        // helper along with the current Android activity.
-        ParsePush.ParsePushNotificationReceived += (sender, args) =>
+        // helper along with the current Android activity. The handler is kept in brh, and the one
+        // an earlier menu load added is removed, so each push is handed on once.
+        ParsePush.ParsePushNotificationReceived -= brh;
+        ParsePush.ParsePushNotificationReceived += brh = (sender, args) =>
         {
             // The Java wrappers are disposed after each push so their native references are freed.
             using (AndroidJavaClass parseHelper = new AndroidJavaClass ("com.parse.ParseUnityHelper"))

@@ -144,11 +144,13 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void TheMenuStartsOneSignalAndListensForParsePushes()
 	{
-		int before = ParsePushHandlers();
 		Load("ScreenTest");
 		Step();
 		Assert.Equal(new[] { "StartInit YOUR_ONESIGNAL_APP_ID", "HandleNotificationOpened", "EndInit" }, OneSignal.Calls);
-		Assert.Equal(before + 1, ParsePushHandlers());
+		Assert.Equal(1, ParsePushHandlers());
+		Load("ScreenTest");
+		Step();
+		Assert.Equal(1, ParsePushHandlers());
 	}
 
 	static int ParsePushHandlers()
