@@ -12,18 +12,18 @@ public class ActivatorListener : MonoBehaviour {
 	public UnityEvent onActivatorDisabled;
 
 	void Awake () {
-		bool onFirstActivator = false;
+		bool anyActivatorActive = false;
 		// Every activator gets a trigger. The enabled event fires once in Awake if any of them was
 		// already active, since their own OnEnable has already run before this point.
 		for (int i = 0, l = activators.Count; i < l; i++) {
-			if (!onFirstActivator) {
-				onFirstActivator = AddTrigger(activators[i]);
+			if (!anyActivatorActive) {
+				anyActivatorActive = AddTrigger(activators[i]);
 			} else {
 				AddTrigger(activators[i]);
 			}
 		}
 
-		if (onFirstActivator) {
+		if (anyActivatorActive) {
 			OnEnabledAction();
 		}
 	}
