@@ -127,7 +127,7 @@ public class MomentumBarManager : MonoBehaviour
 		}
 	}
 
-	public static void WaitForPlayerBarToShow(PlayerController player)
+	public static void EarnPlayerMomentum(PlayerController player)
 	{
 		// Consecutive baskets by the same side grow the gain: 10, then 20, then 30. A basket by
 		// the other side resets this streak.
@@ -137,7 +137,7 @@ public class MomentumBarManager : MonoBehaviour
 		instance.UpdateNewMomentum(playerAdditionalMomentum, player);
 	}
 
-	public static void WaitForEnemyBarToFinishShowing(PlayerController player)
+	public static void EarnEnemyMomentum(PlayerController player)
 	{
 		enemyAdditionalMomentum += 10;
 		playerAdditionalMomentum = 0;
@@ -206,9 +206,9 @@ public class MomentumBarManager : MonoBehaviour
 	void EarnMomentum(PlayerController player)
 	{
 		if (player.isUserTeam)
-			WaitForPlayerBarToShow(player);
+			EarnPlayerMomentum(player);
 		else
-			WaitForEnemyBarToFinishShowing(player);
+			EarnEnemyMomentum(player);
 	}
 
 	void EvaluateRemainingElectrify(PlayerController player)
