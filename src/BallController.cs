@@ -364,9 +364,9 @@ public class BallController : MonoBehaviour {
 		ChangePosition(jumpBallPosition);
 	}
 
-	void BallLightning(bool val){
+	void BallLightning(bool electrified){
 		
-		if (val) {
+		if (electrified) {
 			ballMesh.SetActive (false);
 
 			lightningParticle.gameObject.SetActive (true);
@@ -390,18 +390,18 @@ public class BallController : MonoBehaviour {
 			
 			// BallLightning runs only when the value changes, so the particles are not restarted
 			// every frame.
-			bool val = ownerPlayer.HasElectrifiedBall ();
+			bool hasElectrifiedBall = ownerPlayer.HasElectrifiedBall ();
 
-			if (isElectrified != val) {
-				isElectrified = val;
+			if (isElectrified != hasElectrifiedBall) {
+				isElectrified = hasElectrifiedBall;
 				BallLightning (isElectrified);
 			}
 
 			if (ownerPlayer.isUserTeam) {
-				dunkImage.SetActive (val);
+				dunkImage.SetActive (hasElectrifiedBall);
 				dunkImageEnemy.SetActive (false);
             } else {
-				dunkImageEnemy.SetActive (val);
+				dunkImageEnemy.SetActive (hasElectrifiedBall);
 				dunkImage.SetActive (false);
             }
 
