@@ -505,34 +505,34 @@ public class BallController : MonoBehaviour {
 				Vector3 offsetY = Vector3.zero;
 				// During a pass ownerPlayer is still the passer. The aim is rebuilt every frame
 				// from its teammate, so the ball follows a moving receiver.
-				Vector3 t = targetPosition;
+				Vector3 aim = targetPosition;
 
 				if(willFumble){
 					offsetY += Vector3.up * 2f;
 					// A fumbled pass heads for a point 2 units above the receiver's feet instead
 					// of the hand.
-					t = Vector3.Lerp(targetPosition,ownerPlayer.teammatePlayer.transform.position + offsetY,elapsed/duration);
+					aim = Vector3.Lerp(targetPosition,ownerPlayer.teammatePlayer.transform.position + offsetY,elapsed/duration);
 
 				}else if(ownerPlayer.teammatePlayer.fsmAction.CurrentStateID == (int)PlayerController.ActionStateID.Layup){
 					// For a receiver in a layup, the aim starts 3 units above the hand and sinks
 					// onto it as the pass completes.
 					offsetY += Vector3.up * (1 - (elapsed / duration)) * 3;
 
-					t = Vector3.Lerp(targetPosition,ownerPlayer.teammatePlayer.handPosition + offsetY, elapsed/duration);
+					aim = Vector3.Lerp(targetPosition,ownerPlayer.teammatePlayer.handPosition + offsetY, elapsed/duration);
 
 				}else{
-					t = ownerPlayer.teammatePlayer.handPosition + offsetY;
+					aim = ownerPlayer.teammatePlayer.handPosition + offsetY;
 				}
 
-				Vector3 compassDirection = t - originalPosition;
+				Vector3 compassDirection = aim - originalPosition;
 
 					// A negative lob is a bounce pass: a straight line to a floor point halfway
 					// along, then a straight line up to the target.
 					if(lob >= 0){
-						newPos = ExtensionMethods.CLerp(originalPosition, t, lob, elapsed/duration);
+						newPos = ExtensionMethods.CLerp(originalPosition, aim, lob, elapsed/duration);
 					}else{
 						//curve 1/2 distance of lob half way through
-						Vector3 mid = originalPosition + (t-originalPosition)*0.5f;//run
+						Vector3 mid = originalPosition + (aim-originalPosition)*0.5f;//run
 						mid.y = ballRadius;
 						
 						float ratio = elapsed/duration;
@@ -544,7 +544,7 @@ public class BallController : MonoBehaviour {
 							ratio-=0.5f;
 							ratio*=2;
 							
-							newPos = Vector3.Lerp(mid, t, ratio);
+							newPos = Vector3.Lerp(mid, aim, ratio);
 						}
 					}
 				
