@@ -524,8 +524,6 @@ public class BallController : MonoBehaviour {
 					aim = ownerPlayer.teammatePlayer.handPosition + offsetY;
 				}
 
-				Vector3 compassDirection = aim - originalPosition;
-
 					// A negative lob is a bounce pass: a straight line to a floor point halfway
 					// along, then a straight line up to the target.
 					if(lob >= 0){
@@ -597,8 +595,6 @@ public class BallController : MonoBehaviour {
 					}	
 					
 				}
-
-				Vector3 compassDirection = targetPosition - originalPosition;
 
 				if(isBank && currentStatusID == BallController.StatusID.Shot)
 				{
@@ -933,7 +929,6 @@ public class BallController : MonoBehaviour {
 		
 		currentStatusID = BallController.StatusID.AlleyPassed;
 
-        float distance = Vector3.Distance(originalPosition, targetPosition);
 		duration = 0.5f;
 
         timeRemainingForAssist = timeDurationForAssist + duration + 1.0f;
