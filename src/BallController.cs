@@ -967,12 +967,9 @@ public class BallController : MonoBehaviour {
 	
 	public void Shot(PlayerController player, float _lob = 1.5f, float _duration = 1, bool _willBasket = true, bool _isDunk = false)
 	{
-		BasketController playerBasketController = player.basketController;
-		
-		
 		willBasket = _willBasket;
 		isDunk = _isDunk;
-		targetBasketController = playerBasketController;
+		targetBasketController = player.basketController;
 		originalPosition = thisTransform.position;
 
 		if (isDunk) {
