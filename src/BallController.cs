@@ -552,7 +552,7 @@ public class BallController : MonoBehaviour {
 				elapsed = 0;
 
 				if(willFumble){
-					float newDur = 0.25f;
+					float knockbackDuration = 0.25f;
 					Vector3 fumbleDirection = Vector3.zero;
 
 					// An alley fumble knocks the receiver back for 1 s along the
@@ -561,12 +561,12 @@ public class BallController : MonoBehaviour {
 					if(currentStatusID == BallController.StatusID.AlleyPassed){
 						fumbleDirection = ownerPlayer.teammatePlayer.transform.position.FloorPosition() - ownerPlayer.transform.position.FloorPosition();
 						fumbleDirection.Normalize();
-						newDur = 1;
+						knockbackDuration = 1;
 					}
 
 
 					ownerPlayer.teammatePlayer.moveDirection = fumbleDirection;
-					ownerPlayer.teammatePlayer.knockback = newDur;
+					ownerPlayer.teammatePlayer.knockback = knockbackDuration;
 					ownerPlayer.teammatePlayer.ChangeActionState(PlayerController.ActionStateID.Knockback);
 					Fumble();
 					// Return skips the grab, since Fumble has already made the ball loose.
