@@ -20,9 +20,9 @@ public class AngleTest : MonoBehaviour {
 		Vector3 aC = C - A;
 		// Signed angle in degrees on the XZ plane. The plain difference of Atan2 values can fall
 		// outside -180 to 180.
-		float f = ( Mathf.Atan2 (aB.z, aB.x) - Mathf.Atan2 (aC.z, aC.x) ) * Mathf.Rad2Deg;
+		float angle = ( Mathf.Atan2 (aB.z, aB.x) - Mathf.Atan2 (aC.z, aC.x) ) * Mathf.Rad2Deg;
 
-		BSDebugger.Log(f);
+		BSDebugger.Log(angle);
 
 	}
 
