@@ -69,48 +69,47 @@ public class BlockingActionState : FSMState
 				// ID, and only while it is shot, dunking, shooting or in a layup, can be blocked.
 				if (this.player.ball.teamID == -this.player.courtBasketID && (this.player.ball.currentStatusID == BallController.StatusID.Shot || this.player.ball.currentStatusID == BallController.StatusID.Dunking || this.player.ball.currentStatusID == BallController.StatusID.Shooting || this.player.ball.currentStatusID == BallController.StatusID.Layup))
 				{
-					float num = this.player.GetDistanceFromBall(default(Vector3));
-					float num2 = this.blockRange;
+					float distance = this.player.GetDistanceFromBall(default(Vector3));
 					if (this.player.ball.currentStatusID == BallController.StatusID.Dunking || this.player.ball.currentStatusID == BallController.StatusID.Shooting || this.player.ball.currentStatusID == BallController.StatusID.Layup)
 					{
 						// While the ball is still in hand, distance to the ball owner is used
 						// instead of distance to the ball.
-						num = this.player.GetDistanceFromBallOwner();
+						distance = this.player.GetDistanceFromBallOwner();
 					}
 					BSDebugger.Log(string.Concat(new object[]
 					{
 						"BLOCK?: distance=",
-						num,
+						distance,
 						" ",
 						this.player.ball.currentStatusID,
 						" ",
 						this.player.ball.GetElapsedDurationPercent()
 					}));
-					if (num < num2)
+					if (distance < this.blockRange)
 					{
-						bool flag = true;
+						bool canBlock = true;
 						// A shot in flight past 62.5% of its travel can't be blocked.
 						if (this.player.ball.currentStatusID == BallController.StatusID.Shot && this.player.ball.GetElapsedDurationPercent() > 0.625f)
 						{
-							flag = false;
+							canBlock = false;
 						}
 						if (this.player.ball.ownerPlayer != null && this.player.ball.ownerPlayer.IsElectrified())
 						{
-							flag = false;
+							canBlock = false;
 						}
-						if (flag)
+						if (canBlock)
 						{
 							if (this.player.rating.isBlockSuccess())
 							{
-								Vector3 zero = Vector3.zero;
+								Vector3 deflectTarget = Vector3.zero;
 								// Deflection target: 1 to 5 units along x, signed by
 								// courtBasketID, and -4 to 4 along z, laid on the floor around the
 								// ball.
-								zero.x = UnityEngine.Random.value * 4f + 1f;
-								zero.z = UnityEngine.Random.value * 8f - 4f;
-								zero.x *= (float)this.player.courtBasketID;
-								zero = this.player.ball.thisTransform.position + zero;
-								zero.y = 0f;
+								deflectTarget.x = UnityEngine.Random.value * 4f + 1f;
+								deflectTarget.z = UnityEngine.Random.value * 8f - 4f;
+								deflectTarget.x *= (float)this.player.courtBasketID;
+								deflectTarget = this.player.ball.thisTransform.position + deflectTarget;
+								deflectTarget.y = 0f;
 								if (this.player.ball.currentStatusID == BallController.StatusID.Dunking)
 								{
 									Vector3 normalized = (this.player.ball.ownerPlayer.thisTransform.position.FloorPosition() - this.player.thisTransform.position.FloorPosition()).normalized;
@@ -118,11 +117,11 @@ public class BlockingActionState : FSMState
 									// Closer blocks push harder: at distance 0.5 the extra term is
 									// (1.5 - 0.5) * 0.5 = 0.5, on top of 0.5 plus the push
 									// strength.
-									this.player.ball.ownerPlayer.knockback = 0.5f + (this.player.rating.GetPushStrength(this.player.ball.ownerPlayer) + (1.5f - num) * 0.5f);
+									this.player.ball.ownerPlayer.knockback = 0.5f + (this.player.rating.GetPushStrength(this.player.ball.ownerPlayer) + (1.5f - distance) * 0.5f);
 									this.player.ball.ownerPlayer.ChangeActionState(PlayerController.ActionStateID.Knockback);
 								}
 								this.player.ball.ownerPlayer.animatorController.hasBall = false;
-								this.player.ball.Blocked(this.player, zero, 1f, 0.5f);
+								this.player.ball.Blocked(this.player, deflectTarget, 1f, 0.5f);
 								BSSoundManager.instance.Play(BSSoundManager.SoundClipName.Crowd_cheer, 0.5f, false);
 								this.player.animatorController.JumpBlock();
 							}
@@ -130,9 +129,9 @@ public class BlockingActionState : FSMState
 							{
 								// On a failed block against a dunk, the blocker is the one knocked
 								// back, away from the dunker.
-								Vector3 normalized2 = (this.player.thisTransform.position.FloorPosition() - this.player.ball.ownerPlayer.thisTransform.position.FloorPosition()).normalized;
-								this.player.moveDirection = normalized2;
-								this.player.knockback = 0.5f + (this.player.ball.ownerPlayer.rating.GetPushStrength(this.player) + (1.5f - num) * 0.5f);
+								Vector3 knockbackDirection = (this.player.thisTransform.position.FloorPosition() - this.player.ball.ownerPlayer.thisTransform.position.FloorPosition()).normalized;
+								this.player.moveDirection = knockbackDirection;
+								this.player.knockback = 0.5f + (this.player.ball.ownerPlayer.rating.GetPushStrength(this.player) + (1.5f - distance) * 0.5f);
 								this.player.ChangeActionState(PlayerController.ActionStateID.Knockback);
 							}
 							else
