@@ -110,16 +110,16 @@ public class ControlActionState : FSMState
 
 	private void MoveAct(float deltaTime)
 	{
-		float num = Input.GetAxis("Horizontal");
-		float num2 = Input.GetAxis("Vertical");
+		float horizontal = Input.GetAxis("Horizontal");
+		float vertical = Input.GetAxis("Vertical");
 		if (this.inputDevice != null)
 		{
 			// Keyboard axes and stick are added, not clamped, so using both at once can give a
 			// magnitude above 1.
-			num += this.inputDevice.Direction.X;
-			num2 += this.inputDevice.Direction.Y;
+			horizontal += this.inputDevice.Direction.X;
+			vertical += this.inputDevice.Direction.Y;
 		}
-		this.player.moveDirection = new Vector3(num, 0f, num2);
+		this.player.moveDirection = new Vector3(horizontal, 0f, vertical);
 		this.player.Move(deltaTime);
 	}
 }
