@@ -46,12 +46,12 @@ public class DunkActionState : FSMState
 
 	public override void DoBeforeEntering()
 	{
-		float num = 1f;
+		float dunkScale = 1f;
 		this.elapsed = 0f;
-		// With num at 1 the dunk lasts 1.25 s; the last 0.25 s is the slam.
-		this.duration = 1f + 0.25f * num;
+		// With dunkScale at 1 the dunk lasts 1.25 s; the last 0.25 s is the slam.
+		this.duration = 1f + 0.25f * dunkScale;
 		this.isStarted = false;
-		this.jumpHeight = BSGameplaySettings.normal_dunk_height * num;
+		this.jumpHeight = BSGameplaySettings.normal_dunk_height * dunkScale;
 		this.player.animatorController.LaunchDunk();
 		this.player.ball.currentStatusID = BallController.StatusID.Dunking;
 		Vector3 fixedBasketPosition = this.player.basketController.fixedBasketPosition;
@@ -63,10 +63,10 @@ public class DunkActionState : FSMState
 		this.willSelfPass = false;
 		this.player.dunkBallPosition = this.player.handPosition;
 		this.player.thisTransform.rotation = this.player.thisTransform.position.LookRotationY(fixedBasketPosition);
-		float num2 = Vector3.Distance(this.targetPosition.FloorPosition(), this.originalPosition.FloorPosition());
+		float dunkDistance = Vector3.Distance(this.targetPosition.FloorPosition(), this.originalPosition.FloorPosition());
 		// The slam point stands off the basket toward the start, farther on longer dunks: from 10
 		// units out it is 1 + 10 * 0.1 = 2 units short of the rim.
-		this.slamPosition = this.targetPosition + (this.originalPosition.FloorPosition() - this.targetPosition).normalized * (1f + num2 * 0.1f);
+		this.slamPosition = this.targetPosition + (this.originalPosition.FloorPosition() - this.targetPosition).normalized * (1f + dunkDistance * 0.1f);
 		BSDebugger.Log("DUNKING!");
 		BSSoundManager.instance.Play(BSSoundManager.SoundClipName.SoundEffects_squeak, 0.5f, false);
 		this.player.UpdateFaceMode(FaceSwapper.FaceMode.expression1);
@@ -80,21 +80,21 @@ public class DunkActionState : FSMState
 	public override void Act(float deltaTime)
 	{
 		Vector3 position = this.player.thisTransform.position;
-		Vector3 vector = this.player.basketController.basketTransform.position;
+		Vector3 aimPosition = this.player.basketController.basketTransform.position;
 		Vector3 handPosition = this.player.handPosition;
 		if (!this.isHanged)
 		{
-			Vector3 vector2 = this.player.handPosition - this.player.thisTransform.position;
+			Vector3 handOffset = this.player.handPosition - this.player.thisTransform.position;
 			// The aim point moves away from the rim by the hand offset as the dunk goes on, so the
 			// hand, not the body, ends up at the basket.
-			vector -= vector2 * (this.elapsed / this.duration);
-			this.targetPosition = vector;
+			aimPosition -= handOffset * (this.elapsed / this.duration);
+			this.targetPosition = aimPosition;
 		}
 		else
 		{
-			Vector3 vector3 = this.player.handPosition - this.player.thisTransform.position;
-			vector -= vector3;
-			this.originalPosition = vector;
+			Vector3 handOffset = this.player.handPosition - this.player.thisTransform.position;
+			aimPosition -= handOffset;
+			this.originalPosition = aimPosition;
 		}
 		if (!this.isSlammed && this.duration - this.elapsed <= 0.25f)
 		{
@@ -104,9 +104,8 @@ public class DunkActionState : FSMState
 		if (this.elapsed < this.duration)
 		{
 			this.elapsed += deltaTime;
-			float num = 0f;
-			num = this.elapsed / this.duration;
-			num = ((num <= 1f) ? num : 1f);
+			float progress = this.elapsed / this.duration;
+			progress = ((progress <= 1f) ? progress : 1f);
 			if (!this.isHanged)
 			{
 				this.inputDevice = InputManager.ActiveDevice;
@@ -134,24 +133,24 @@ public class DunkActionState : FSMState
 				{
 					// Self-pass hand path in three parts over the first 62.5% of the dunk: out to
 					// the board edge, back above the player, then into the hand.
-					if (num < 0.25f)
+					if (progress < 0.25f)
 					{
-						Vector3 a = this.originalPosition + Vector3.up;
-						Vector3 position2 = this.player.basketController.boardEdgeTransform.position;
-						position2.z *= (float)(-(float)this.player.courtBasketID) * a.z.GetPosNeg();
-						handPosition = a.CLerp(position2, -1f, num / 0.25f);
+						Vector3 handStart = this.originalPosition + Vector3.up;
+						Vector3 boardEdge = this.player.basketController.boardEdgeTransform.position;
+						boardEdge.z *= -(float)this.player.courtBasketID * handStart.z.GetPosNeg();
+						handPosition = handStart.CLerp(boardEdge, -1f, progress / 0.25f);
 					}
-					else if (num < 0.5f)
+					else if (progress < 0.5f)
 					{
-						Vector3 a2 = this.originalPosition + Vector3.up;
-						Vector3 position3 = this.player.basketController.boardEdgeTransform.position;
-						position3.z *= (float)(-(float)this.player.courtBasketID) * a2.z.GetPosNeg();
-						handPosition = position3.CLerp(this.player.thisTransform.position + Vector3.up, 1f, (num - 0.25f) / 0.25f);
+						Vector3 handStart = this.originalPosition + Vector3.up;
+						Vector3 boardEdge = this.player.basketController.boardEdgeTransform.position;
+						boardEdge.z *= -(float)this.player.courtBasketID * handStart.z.GetPosNeg();
+						handPosition = boardEdge.CLerp(this.player.thisTransform.position + Vector3.up, 1f, (progress - 0.25f) / 0.25f);
 					}
-					else if (num < 0.625f)
+					else if (progress < 0.625f)
 					{
-						Vector3 a3 = this.player.thisTransform.position + Vector3.up;
-						handPosition = a3.CLerp(this.player.handPosition, 0f, (num - 0.5f) / 0.125f);
+						Vector3 abovePlayer = this.player.thisTransform.position + Vector3.up;
+						handPosition = abovePlayer.CLerp(this.player.handPosition, 0f, (progress - 0.5f) / 0.125f);
 					}
 				}
 				if (this.isSlammed)
@@ -168,17 +167,17 @@ public class DunkActionState : FSMState
 				{
 					// The launch part spans duration - 0.25 s, so it reaches the top of the arc
 					// exactly when the slam starts.
-					float num2 = this.elapsed / (this.duration - 0.25f);
-					position = Vector3.Lerp(this.originalPosition, this.slamPosition + Vector3.up * this.jumpHeight, num2);
-					position.y = this.player.jumpCurve.Evaluate(this.player.jumpCurve.Evaluate(num2)) * this.jumpHeight;
+					float launchProgress = this.elapsed / (this.duration - 0.25f);
+					position = Vector3.Lerp(this.originalPosition, this.slamPosition + Vector3.up * this.jumpHeight, launchProgress);
+					position.y = this.player.jumpCurve.Evaluate(this.player.jumpCurve.Evaluate(launchProgress)) * this.jumpHeight;
 				}
 			}
 			else
 			{
 				// While hanging, the drop follows the animator's axisY rather than time.
-				num = 1f - this.player.animatorController.axisY;
-				position = Vector3.Lerp(this.originalPosition, this.targetPosition, this.player.jumpCurve.Evaluate(num));
-				position.y = Mathf.Lerp(this.originalPosition.y, this.targetPosition.y, 1f - this.player.jumpCurve.Evaluate(1f - num));
+				progress = 1f - this.player.animatorController.axisY;
+				position = Vector3.Lerp(this.originalPosition, this.targetPosition, this.player.jumpCurve.Evaluate(progress));
+				position.y = Mathf.Lerp(this.originalPosition.y, this.targetPosition.y, 1f - this.player.jumpCurve.Evaluate(1f - progress));
 			}
 			this.player.dunkBallPosition = handPosition;
 			this.player.thisTransform.position = position;
@@ -205,7 +204,7 @@ public class DunkActionState : FSMState
 				// Reuses elapsed and duration for a 1.5 s hang, which moves from the rim to one
 				// unit out toward the start, on the floor.
 				this.duration = 1.5f;
-				this.targetPosition = vector + (this.originalPosition - vector).normalized;
+				this.targetPosition = aimPosition + (this.originalPosition - aimPosition).normalized;
 				this.originalPosition = this.player.thisTransform.position;
 				this.jumpHeight = 0f;
 				this.targetPosition.y = 0f;
