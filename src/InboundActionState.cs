@@ -45,13 +45,13 @@ public class InboundActionState : FSMState
 				this.player.ball.currentStatusID = BallController.StatusID.Inbound;
 				// Offensive spots are mirrored by the negative basket ID and defensive ones by the
 				// positive, so the two teams line up on opposite ends.
-				this.destinationPosition = BSGameplaySettings.INBOUND_OFF_POSITION_2 * (float)(-(float)this.player.courtBasketID);
+				this.destinationPosition = BSGameplaySettings.INBOUND_OFF_POSITION_2 * -(float)this.player.courtBasketID;
 				this.lookPosition = this.player.basketController.fixedBasketPosition;
 			}
 			else
 			{
-				this.destinationPosition = BSGameplaySettings.INBOUND_OFF_POSITION_1 * (float)(-(float)this.player.courtBasketID);
-				this.lookPosition = BSGameplaySettings.INBOUND_OFF_POSITION_2 * (float)(-(float)this.player.courtBasketID);
+				this.destinationPosition = BSGameplaySettings.INBOUND_OFF_POSITION_1 * -(float)this.player.courtBasketID;
+				this.lookPosition = BSGameplaySettings.INBOUND_OFF_POSITION_2 * -(float)this.player.courtBasketID;
 			}
 			// Offensive spots get a random lateral z between -2 and 2, overriding the table value.
 			this.destinationPosition.z = UnityEngine.Random.value * 4f - 2f;
@@ -114,31 +114,30 @@ public class InboundActionState : FSMState
 		}
 		else
 		{
-			Vector3 vector = Vector3.zero;
-			vector = this.destinationPosition - this.player.thisTransform.position;
-			vector.y = 0f;
+			Vector3 velocity = this.destinationPosition - this.player.thisTransform.position;
+			velocity.y = 0f;
 			// Speed is capped at 3 units a second and slows down near the spot, so the player
 			// eases in.
-			if (vector.magnitude > 3f)
+			if (velocity.magnitude > 3f)
 			{
-				vector = vector.normalized * 3f;
+				velocity = velocity.normalized * 3f;
 			}
-			Vector3 vector2 = vector * deltaTime;
-			float num = Vector3.Distance(this.destinationPosition, this.player.thisTransform.position);
+			Vector3 step = velocity * deltaTime;
+			float distance = Vector3.Distance(this.destinationPosition, this.player.thisTransform.position);
 			// Ready radius: 1 for the offensive inbounder, 2 for other offense, 3 for defense.
-			float num2 = 3f;
+			float readyRadius = 3f;
 			if (this.isOffense)
 			{
 				if (this.isInboundPasser)
 				{
-					num2 = 1f;
+					readyRadius = 1f;
 				}
 				else
 				{
-					num2 = 2f;
+					readyRadius = 2f;
 				}
 			}
-			if (num < num2 && this.player.onReadyTriggered != null)
+			if (distance < readyRadius && this.player.onReadyTriggered != null)
 			{
 				if (this.isOffense && this.isInboundPasser)
 				{
@@ -157,32 +156,32 @@ public class InboundActionState : FSMState
 					this.player.onReadyTriggered = null;
 				}
 			}
-			if (vector != Vector3.zero)
+			if (velocity != Vector3.zero)
 			{
 				if (this.player.animatorController.hasBall && !this.player.animatorController.isBallHandle)
 				{
 					this.player.animatorController.isBallHandle = true;
 				}
-				Vector3 position = this.player.thisTransform.position + vector2;
+				Vector3 position = this.player.thisTransform.position + step;
 				this.player.thisTransform.position = position;
 				this.player.animatorController.isRunning = true;
 				Quaternion to = this.player.thisTransform.rotation;
 				// Beyond two units it faces where it is going, closer it turns toward the look
 				// point.
-				if (num > 2f)
+				if (distance > 2f)
 				{
-					to = this.player.thisTransform.position.LookRotationY(this.player.thisTransform.position + vector);
+					to = this.player.thisTransform.position.LookRotationY(this.player.thisTransform.position + velocity);
 				}
 				else
 				{
 					to = this.player.thisTransform.position.LookRotationY(this.lookPosition);
 				}
 				this.player.thisTransform.rotation = Quaternion.Slerp(this.player.thisTransform.rotation, to, deltaTime * 2f);
-				float oldValue = Vector3.Dot(this.player.thisTransform.forward, vector);
-				float num3 = Vector3.Dot(this.player.thisTransform.right, vector);
-				num3 *= 0.75f;
-				this.player.animatorController.forwardSpeed = oldValue;
-				this.player.animatorController.sideSpeed = num3;
+				float forwardSpeed = Vector3.Dot(this.player.thisTransform.forward, velocity);
+				float sideSpeed = Vector3.Dot(this.player.thisTransform.right, velocity);
+				sideSpeed *= 0.75f;
+				this.player.animatorController.forwardSpeed = forwardSpeed;
+				this.player.animatorController.sideSpeed = sideSpeed;
 			}
 			else
 			{
@@ -195,18 +194,17 @@ public class InboundActionState : FSMState
 
 	private void ChaseBall(float deltaTime)
 	{
-		Vector3 vector = Vector3.zero;
-		vector = this.player.ball.thisTransform.position - this.player.thisTransform.position;
-		vector.y = 0f;
-		if (vector != Vector3.zero)
+		Vector3 toBall = this.player.ball.thisTransform.position - this.player.thisTransform.position;
+		toBall.y = 0f;
+		if (toBall != Vector3.zero)
 		{
 			// Runs at a fixed 5 units a second straight at the ball.
-			Vector3 position = this.player.thisTransform.position + vector.normalized * 5f * deltaTime;
+			Vector3 position = this.player.thisTransform.position + toBall.normalized * 5f * deltaTime;
 			this.player.thisTransform.position = position;
 			this.player.animatorController.isRunning = true;
-			Quaternion to = Quaternion.LookRotation(this.player.thisTransform.position + vector - this.player.thisTransform.position);
+			Quaternion to = Quaternion.LookRotation(this.player.thisTransform.position + toBall - this.player.thisTransform.position);
 			this.player.thisTransform.rotation = Quaternion.Slerp(this.player.thisTransform.rotation, to, deltaTime * 10f);
-			this.player.animatorController.forwardSpeed = vector.magnitude;
+			this.player.animatorController.forwardSpeed = toBall.magnitude;
 			this.player.animatorController.sideSpeed = 0f;
 		}
 		else
