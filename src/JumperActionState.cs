@@ -55,7 +55,7 @@ public class JumperActionState : FSMState
 		{
 			this.destinationPosition = BSGameplaySettings.JUMPBALL_POSITION_2;
 		}
-		this.destinationPosition *= (float)(-(float)this.player.courtBasketID);
+		this.destinationPosition *= -(float)this.player.courtBasketID;
 		// Set to true on entry, so Taunt doesn't fire from the approach unless something clears
 		// it.
 		this.hasTaunted = true;
@@ -102,34 +102,33 @@ public class JumperActionState : FSMState
 		// Before the toss, whether dead or jump ball, players only walk to their spots.
 		if (this.player.ball.currentStatusID == BallController.StatusID.DeadBall || this.player.ball.currentStatusID == BallController.StatusID.Jumpball)
 		{
-			Vector3 vector = Vector3.zero;
-			vector = this.destinationPosition - this.player.thisTransform.position;
-			vector.y = 0f;
-			if (vector.magnitude > 3f)
+			Vector3 velocity = this.destinationPosition - this.player.thisTransform.position;
+			velocity.y = 0f;
+			if (velocity.magnitude > 3f)
 			{
-				vector = vector.normalized * 3f;
+				velocity = velocity.normalized * 3f;
 			}
-			Vector3 vector2 = vector * deltaTime;
-			if (vector != Vector3.zero)
+			Vector3 step = velocity * deltaTime;
+			if (velocity != Vector3.zero)
 			{
-				Vector3 position = this.player.thisTransform.position + vector2;
+				Vector3 position = this.player.thisTransform.position + step;
 				this.player.thisTransform.position = position;
 				this.player.animatorController.isRunning = true;
 				Quaternion to = this.player.thisTransform.rotation;
-				float num = Vector3.Distance(this.destinationPosition, this.player.thisTransform.position);
-				if (num > 1f)
+				float distance = Vector3.Distance(this.destinationPosition, this.player.thisTransform.position);
+				if (distance > 1f)
 				{
-					to = this.player.thisTransform.position.LookRotationY(this.player.thisTransform.position + vector);
+					to = this.player.thisTransform.position.LookRotationY(this.player.thisTransform.position + velocity);
 				}
 				else
 				{
-					if (num < 1f && !this.hasTaunted)
+					if (distance < 1f && !this.hasTaunted)
 					{
 						this.Taunt();
 						return;
 					}
 					// Ready is reported inside 0.1 units, once.
-					if (num < 0.1f && this.player.onReadyTriggered != null)
+					if (distance < 0.1f && this.player.onReadyTriggered != null)
 					{
 						this.player.onReadyTriggered(this.player);
 						this.player.onReadyTriggered = null;
@@ -137,11 +136,11 @@ public class JumperActionState : FSMState
 					to = this.player.thisTransform.position.LookRotationY(this.player.basketController.fixedBasketPosition);
 				}
 				this.player.thisTransform.rotation = Quaternion.Slerp(this.player.thisTransform.rotation, to, deltaTime * 2f);
-				float oldValue = Vector3.Dot(this.player.thisTransform.forward, vector);
-				float num2 = Vector3.Dot(this.player.thisTransform.right, vector);
-				num2 *= 0.75f;
-				this.player.animatorController.forwardSpeed = oldValue;
-				this.player.animatorController.sideSpeed = num2;
+				float forwardSpeed = Vector3.Dot(this.player.thisTransform.forward, velocity);
+				float sideSpeed = Vector3.Dot(this.player.thisTransform.right, velocity);
+				sideSpeed *= 0.75f;
+				this.player.animatorController.forwardSpeed = forwardSpeed;
+				this.player.animatorController.sideSpeed = sideSpeed;
 			}
 			else
 			{
@@ -151,7 +150,7 @@ public class JumperActionState : FSMState
 			}
 			return;
 		}
-		Vector3 position2 = this.player.thisTransform.position;
+		Vector3 jumpPosition = this.player.thisTransform.position;
 		if (this.elapsed < this.duration)
 		{
 			this.elapsed += deltaTime;
@@ -163,7 +162,7 @@ public class JumperActionState : FSMState
 					this.originalPosition = this.player.thisTransform.position;
 					// The target is near centre court, shifted 0.25 along x against the basket
 					// side.
-					this.targetPosition = Vector3.right * 0.25f * (float)(-(float)this.player.courtBasketID);
+					this.targetPosition = Vector3.right * 0.25f * -(float)this.player.courtBasketID;
 					this.isJumped = true;
 					this.player.animatorController.JumpTip();
 				}
@@ -173,8 +172,8 @@ public class JumperActionState : FSMState
 					this.isTapped = true;
 					this.player.ball.JumpTip(this.player);
 				}
-				position2 = this.originalPosition.CLerp(this.targetPosition, this.jumpHeight, this.elapsed / this.duration);
-				this.player.thisTransform.position = position2;
+				jumpPosition = this.originalPosition.CLerp(this.targetPosition, this.jumpHeight, this.elapsed / this.duration);
+				this.player.thisTransform.position = jumpPosition;
 			}
 		}
 		else
