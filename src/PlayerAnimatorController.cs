@@ -165,7 +165,7 @@ public class PlayerAnimatorController : MonoBehaviour
     public void Crossover()
     {
         var crossoverId = hash.GetCrossoverId();
-        var dribbleModifier = hash.GetDribbleId();
+        var dribbleId = hash.GetDribbleId();
 
         // Debug modifier values above zero replace the random pick.
         if (BSDebugger.debugSetings.crossoverModifier > 0)
@@ -174,10 +174,10 @@ public class PlayerAnimatorController : MonoBehaviour
         }
         if (BSDebugger.debugSetings.dribbleModifier > 0)
         {
-            dribbleModifier = BSDebugger.debugSetings.dribbleModifier;
+            dribbleId = BSDebugger.debugSetings.dribbleModifier;
         }
 
-        thisAnimator.SetFloat(hash.dribble_id, dribbleModifier);
+        thisAnimator.SetFloat(hash.dribble_id, dribbleId);
         thisAnimator.SetFloat(hash.crossover_id, crossoverId);
         // Resetting first drops any pending trigger, so a repeated call fires only once.
         thisAnimator.ResetTrigger(hash.crossover);
