@@ -8,7 +8,7 @@ public class PlayerController : MonoBehaviour
     const float PASS_LOOKING_ROTATION_SPEED = 1f;
     const float BALL_HANDLE_ROTATION_SPEED = 20f;
     const float ANALOG_SMOOTH_FACTOR = 4f;
-    const float basketOverlapRange = 2f;
+    const float matchupFacingRange = 2f;
     const float defenseStance = 2f;
 
     public TauntType taunt;
@@ -92,11 +92,11 @@ public class PlayerController : MonoBehaviour
             // goes to 0, and reaches the hand height at ballY 1.
             if (animatorController.isBallHandle && animatorController.isGrounded)
             {
-                var jumpShotHandlePosition = Vector3.Lerp(thisTransform.position - thisTransform.right * .4f,
+                var dribblePosition = Vector3.Lerp(thisTransform.position - thisTransform.right * .4f,
                                               thisTransform.position + thisTransform.right * .4f, ballx);
-                jumpShotHandlePosition += thisTransform.forward * 0.25f;
+                dribblePosition += thisTransform.forward * 0.25f;
 
-                var v = Vector3.Lerp(jumpShotHandlePosition, ballHandlePosition, 1 - jumpCurve.Evaluate(jumpCurve.Evaluate(1 - animatorController.ballY)));
+                var v = Vector3.Lerp(dribblePosition, ballHandlePosition, 1 - jumpCurve.Evaluate(jumpCurve.Evaluate(1 - animatorController.ballY)));
                 ballHandlePosition.x = v.x;
                 ballHandlePosition.z = v.z;
                 ballHandlePosition.y = Mathf.Lerp(ball.ballRadius, ballHandlePosition.y, animatorController.ballY);
@@ -737,7 +737,7 @@ public class PlayerController : MonoBehaviour
                    // The defender faces the matchup when within 2. Stance is 2 - min(distance, 2):
                    // at 0.5 it is 1.5, and at 2 or more it is 0.
                    float disMatchup = this.situation.floorDistanceFromMatchup.GetValue(0.3f);
-                   if (disMatchup < basketOverlapRange)
+                   if (disMatchup < matchupFacingRange)
                    {
                        lookPosition = matchupPlayer.thisTransform.position.FloorPosition();
                    }
