@@ -169,7 +169,7 @@ public class PlayerController : MonoBehaviour
             {
                 return actionStateQueues[0];
             }
-            return PlayerController.ActionStateID.NullStateID;;
+            return PlayerController.ActionStateID.NullStateID;
         }
         set
         {
