@@ -59,8 +59,8 @@ public class QuarterScreen : MonoBehaviour
 
     private PlayerConfig playerConfig;
     private TeamConfig teamConfig;
-    private BasketballTeam team1Stats;
-    private BasketballTeam team2Stats;
+    private BasketballTeam team1;
+    private BasketballTeam team2;
 
     void Awake()
     {
@@ -197,8 +197,8 @@ public class QuarterScreen : MonoBehaviour
 
 
 
-        team1Stats = teamConfig.GetTeam(teamA.GetTeam());
-        team2Stats = teamConfig.GetTeam(teamB.GetTeam());
+        team1 = teamConfig.GetTeam(teamA.GetTeam());
+        team2 = teamConfig.GetTeam(teamB.GetTeam());
 
         player1.TeamChanged(teamA.GetTeam(),true,false);
         player2.TeamChanged(teamA.GetTeam(), true, false);
@@ -208,8 +208,8 @@ public class QuarterScreen : MonoBehaviour
         scoreA = teamA.GetOverallScore();
         scoreB = teamB.GetOverallScore();
 
-        quarterRecap.homeLogo.sprite = Resources.Load<Sprite>(team1Stats.logoLocation);
-        quarterRecap.awayLogo.sprite = Resources.Load<Sprite>(team2Stats.logoLocation);
+        quarterRecap.homeLogo.sprite = Resources.Load<Sprite>(team1.logoLocation);
+        quarterRecap.awayLogo.sprite = Resources.Load<Sprite>(team2.logoLocation);
 
         halftimefinalrecap.homeLogo.sprite = quarterRecap.homeLogo.sprite;
         halftimefinalrecap.awayLogo.sprite = quarterRecap.awayLogo.sprite;
@@ -220,8 +220,8 @@ public class QuarterScreen : MonoBehaviour
         halftimefinalrecap.homeScore.text = scoreA + string.Empty;
         halftimefinalrecap.awayScore.text = scoreB + string.Empty;
 
-        halftimefinalrecap.homeName.text = team1Stats.displayName;
-        halftimefinalrecap.awayName.text = team2Stats.displayName;
+        halftimefinalrecap.homeName.text = team1.displayName;
+        halftimefinalrecap.awayName.text = team2.displayName;
 
 
         // Quarter numbers are 1-based, while the label arrays are 0-based.
