@@ -302,8 +302,6 @@ public class QuarterScreen : MonoBehaviour
         // If the controller is not ready on that frame, the check is not tried again.
         if (playlistController.ControllerIsReady)
         {
-            string name = playlistController.PlaylistName;
-
             if (ScreenManagerSingleton.Instance.isOnPlaySingleGame)
             {
                 DarkTonic.MasterAudio.MasterAudio.ChangePlaylistByName("Liga", true);
