@@ -23,73 +23,73 @@ public class QUAVITIATeamAnnouncer : MonoBehaviour {
     public string GetTeamGroupName(Teams team)
     {
         
-        string text = string.Empty;
+        string groupName = string.Empty;
 
         switch (team)
         {
             case Teams.Alaska:
-                text = "teamname_alaska";
+                groupName = "teamname_alaska";
                 break;
             case Teams.BarakoBull:
-                text = "teamname_barakobull";
+                groupName = "teamname_barakobull";
                 break;
             case Teams.Blackwater:
-                text = "teamname_blackwater";
+                groupName = "teamname_blackwater";
                 break;
             case Teams.GlobalPort:
-                text = "teamname_globalport";
+                groupName = "teamname_globalport";
                 break;
             case Teams.Kia:
-                text = "teamname_kia_carnival";
+                groupName = "teamname_kia_carnival";
                 break;
             case Teams.Meralco:
-                text = "teamname_meralco";
+                groupName = "teamname_meralco";
                 break;
             case Teams.NLEX:
-                text = "teamname_NLEX";
+                groupName = "teamname_NLEX";
                 break;
             case Teams.Purefoods:
-                text = "teamname_purefoods";
+                groupName = "teamname_purefoods";
                 break;
             case Teams.RainOrShine:
-                text = "teamname_rainorshine";
+                groupName = "teamname_rainorshine";
                 break;
             case Teams.SanMiguel:
-                text = "teamname_sanmiguel";
+                groupName = "teamname_sanmiguel";
                 break;
             case Teams.TalkNText:
-                text = "teamname_tnt";
+                groupName = "teamname_tnt";
                 break;
             case Teams.Ginebra:
-                text = "teamname_ginebra";
+                groupName = "teamname_ginebra";
                 break;
             case Teams.Gilas1:
-                text = "teamname_gilas";
+                groupName = "teamname_gilas";
                 break;
             case Teams.Gilas2:
-                text = "teamname_gilas2";
+                groupName = "teamname_gilas2";
                 break;
             case Teams.Gilas3:
-                text = "teamname_gilas3";
+                groupName = "teamname_gilas3";
                 break;
             case Teams.Gilas4:
-                text = "teamname_gilas4";
+                groupName = "teamname_gilas4";
                 break;
             case Teams.North2015:
-                text = "teamname_allstarsnorth";
+                groupName = "teamname_allstarsnorth";
                 break;
             case Teams.South2015:
-                text = "teamname_allstarssouth";
+                groupName = "teamname_allstarssouth";
                 break;
             case Teams.North2016:
-                text = "teamname_allstarsnorth2016";
+                groupName = "teamname_allstarsnorth2016";
                 break;
             case Teams.South2016:
-                text = "teamname_allstarssouth2016";
+                groupName = "teamname_allstarssouth2016";
                 break; 
         }
 
-        return text;
+        return groupName;
     }
 
     /// <summary>
