@@ -117,8 +117,8 @@ public class QUAVITIATeamLogo : MonoBehaviour
     
     public void PlaySound()
     {
-        string team = GetTeamGroupName(currentTeam.TeamID);
-        StartCoroutine(PlayMatchup(team));
+        string groupName = GetTeamGroupName(currentTeam.TeamID);
+        StartCoroutine(PlayMatchup(groupName));
     }
     
     /// <summary>
@@ -154,9 +154,9 @@ public class QUAVITIATeamLogo : MonoBehaviour
         return teamSound;
     }
     
-    IEnumerator PlayMatchup(string team)
+    IEnumerator PlayMatchup(string groupName)
     {
-		yield return StartCoroutine(MasterAudio.PlaySoundAndWaitUntilFinished(team));
+		yield return StartCoroutine(MasterAudio.PlaySoundAndWaitUntilFinished(groupName));
     }
     
     int GetIndexByTeam(Teams team)
