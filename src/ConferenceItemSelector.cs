@@ -33,7 +33,7 @@ public class ConferenceItemSelector : MonoBehaviour {
         if (goalReward != null) {
             // Key is team, cup, dash and difficulty joined, e.g. GOVERNORS_CUP at difficulty 2
             // gives "<team>GOVERNORS_CUP-2".
-            string key = "" + team + "" + _conference +  "" + "-" + "" + _difficulty;
+            string key = "" + team + _conference + "-" + _difficulty;
             if (UserModel.instance.unlockedGoals.IsUnlocked(key)) {
                 // A goal that is already unlocked adds nothing to the totals shown.
                 goalReward = null;
