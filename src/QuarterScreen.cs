@@ -286,16 +286,16 @@ public class QuarterScreen : MonoBehaviour
     public void Update()
     {
         // The playlist check runs only on the first Update, one frame after Start.
-        if (!playSound)
+        if (!isPlaylistChecked)
         {
-            playSound = true;
+            isPlaylistChecked = true;
             CheckPlaylist();
         }
     }
 
     [SerializeField]
     private bool isDebug;
-    private bool playSound;
+    private bool isPlaylistChecked;
     public void CheckPlaylist()
     {
         var playlistController = DarkTonic.MasterAudio.MasterAudio.OnlyPlaylistController;
