@@ -167,7 +167,7 @@ public class BSStoreItemMenu : MonoBehaviour{
 
 	/// <summary>
 	/// When a GIF filename is set, no sprite is loaded and the filename is passed as the modal's
-	/// message instead.
+	/// gifFilename instead.
 	/// </summary>
 	void PreviewItem(Item item, string header = ""){
 		Sprite image = null;
@@ -177,10 +177,8 @@ public class BSStoreItemMenu : MonoBehaviour{
 		} else {
 			image = item.image.LoadAsSprite ();
 		}
-		string title = header;
-		string message = item.gifFilename;
 
-		ModalPanel.Show (item.name, image, null, null, null, "OK", null, null, title, string.Empty, message, IconizeButton.None);
+		ModalPanel.Show (item.name, image, null, null, null, "OK", null, null, header, string.Empty, item.gifFilename, IconizeButton.None);
 	}
 
 	void UnlockItem(ItemScrollableContentInfo itemContentInfo){
