@@ -132,11 +132,10 @@ public class UserModel
 		coins.Earn (reward.coins);
 
         RewardModel model = RewardConfig.instance.coinReward;
-        string _header = reward.coinHeader;
 
 
         // The last argument names the sound or effect key for collecting coins.
-        ModalPanel.Show(reward.coinMessage, model.image.LoadAsSprite() , null, null, null, "OK", null, null, _header, "collect_coin");
+        ModalPanel.Show(reward.coinMessage, model.image.LoadAsSprite() , null, null, null, "OK", null, null, reward.coinHeader, "collect_coin");
 
         // Saves right after each grant so the new balance persists even if the popup is never
         // closed.
@@ -152,9 +151,8 @@ public class UserModel
 		gems.Earn(reward.gems);
 
         RewardModel model = RewardConfig.instance.gemReward;
-        string _header = reward.gemHeader;
 
-        ModalPanel.Show (reward.gemMessage, model.image.LoadAsSprite(), null, null, null, "OK", null, null, _header, "collect_gem");     
+        ModalPanel.Show (reward.gemMessage, model.image.LoadAsSprite(), null, null, null, "OK", null, null, reward.gemHeader, "collect_gem");     
 
         UserModel.instance.SaveLocal();
 
