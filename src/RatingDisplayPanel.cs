@@ -18,7 +18,7 @@ public class RatingDisplayPanel : MonoBehaviour {
 	}
 
 	private void CreateRatingBar (string text, float value) {
-		GameObject ratingBar = (GameObject) Instantiate(RatingBarPrefab);
+		GameObject ratingBar = Instantiate(RatingBarPrefab);
 		// Resets scale and position after parenting so the layout group places the bar at unit
 		// scale.
 		ratingBar.transform.SetParent( layoutGroupPanel.transform );

@@ -140,11 +140,11 @@ public class UserPanel : MonoBehaviour {
 		// Scale and count grow with the amount. For example, 50000 gives 0.5 + 0.25 = 0.75 scale
 		// and 10 + 10 = 20 icons. The amount is not capped, so very large amounts spawn many
 		// icons.
-		float amountFloat = (float) amount / 100000f;
+		float amountFloat = amount / 100000f;
 		float iconScale = 0.5f + (amountFloat * 0.5f);
 		int limit =  10 + (int) (20f * amountFloat) ; 
 		for (int i = 0, l = limit; i < l; i ++ ) {
-			var go = Instantiate( icon, mainPanel.transform ) as GameObject;
+			var go = Instantiate( icon, mainPanel.transform );
 			go.transform.position = sourcePosition;
 			go.transform.localScale = Vector3.one * iconScale;
 
