@@ -4,15 +4,15 @@ using Parse;
 
 public class ParseTest : MonoBehaviour {
 
-    static EventHandler<ParsePushNotificationEventArgs> brh;
+    static EventHandler<ParsePushNotificationEventArgs> pushHandler;
 
     // Use this for initialization
     void Awake () {
         // Every push received on the Unity side is handed, with its raw payload, to the Java
-        // helper along with the current Android activity. The handler is kept in brh, and the one
+        // helper along with the current Android activity. The handler is kept in pushHandler, and the one
         // an earlier menu load added is removed, so each push is handed on once.
-        ParsePush.ParsePushNotificationReceived -= brh;
-        ParsePush.ParsePushNotificationReceived += brh = (sender, args) =>
+        ParsePush.ParsePushNotificationReceived -= pushHandler;
+        ParsePush.ParsePushNotificationReceived += pushHandler = (sender, args) =>
         {
             // The Java wrappers are disposed after each push so their native references are freed.
             using (AndroidJavaClass parseHelper = new AndroidJavaClass ("com.parse.ParseUnityHelper"))
