@@ -223,9 +223,9 @@ public class FreePopupController : MonoBehaviour {
 
     public bool IsAppInstalled(string bundleID)
     {
-		AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
 		Debug.Log(" ********LaunchOtherApp ");
 		AndroidJavaObject launchIntent = null;
 		//if the app is installed, no errors. Else, doesn't get past next line

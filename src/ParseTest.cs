@@ -16,8 +16,8 @@ public class ParseTest : MonoBehaviour {
         {
             // The Java wrappers are disposed after each push so their native references are freed.
             using (AndroidJavaClass parseHelper = new AndroidJavaClass ("com.parse.ParseUnityHelper"))
-            using (AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
-            using (AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaClass unityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
             parseHelper.CallStatic("handleParsePushNotificationReceived", currentActivity, args.StringPayload);
         };
     }
