@@ -67,19 +67,19 @@ public class AdPosterBlock : MonoBehaviour
 			}
 		}
 		else if (admodel.displayType == AdDisplayType.sequence) {
-			int ctr = 0;
+			int spriteIndex = 0;
 			for (int i = 0; i < ads.Length; i++) {
 				Image img = ads [i];
 				// Sprites are cycled over the images: with 3 images and 2 sprites they get sprites
 				// 0, 1, 0.
-				img.sprite = admodel.sprites [ctr];
+				img.sprite = admodel.sprites [spriteIndex];
 				img.type = Image.Type.Filled;
 				img.fillMethod = Image.FillMethod.Vertical;
 				img.fillOrigin = (int)Image.OriginVertical.Bottom;
 				img.fillAmount = 1;
-				ctr++;
-				if(ctr > admodel.sprites.Length - 1){
-					ctr = 0;
+				spriteIndex++;
+				if(spriteIndex > admodel.sprites.Length - 1){
+					spriteIndex = 0;
 				}
 			}
 		}
