@@ -41,12 +41,12 @@ public class FreeCoinButton : TALDEVIO.QGMonobehaviour
                 // button until another video is ready.
                 hasAdsAvailable = false;
                 UpdateCanvasGroupAvailability(hasAdsAvailable);
-                IronSourceManager.Instance.ShowRewardedVideo(new Action(() =>
+                IronSourceManager.Instance.ShowRewardedVideo(() =>
                 {
                     // This path never calls CheckAvailability, so the button is not hidden after a
                     // video.
                     UserModel.instance.RewardViaCode(config.rewardCode);
-                }), "freecoin");
+                }, "freecoin");
                 break;
         }
     }
