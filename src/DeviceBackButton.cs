@@ -32,15 +32,15 @@ public class DeviceBackButton : MonoBehaviour
             {
                 continue;
             }
-            var panelDepth = backButton.GetComponent<CanvasRenderer>();
-            if (panelDepth != null)
+            var canvasRenderer = backButton.GetComponent<CanvasRenderer>();
+            if (canvasRenderer != null)
             {
                 var canvas = backButton.transform.root.GetComponent<Canvas>();
                 // A strict comparison with a start of 0 means a button whose score is 0 or
                 // negative never wins.
-                if (canvas != null && panelDepth.absoluteDepth + (canvas.sortingOrder * 1000) > highestDepth)
+                if (canvas != null && canvasRenderer.absoluteDepth + (canvas.sortingOrder * 1000) > highestDepth)
                 {
-                    highestDepth = panelDepth.absoluteDepth + (canvas.sortingOrder * 1000);
+                    highestDepth = canvasRenderer.absoluteDepth + (canvas.sortingOrder * 1000);
                     highestBackButton = backButton;
                 }
             }
