@@ -13,7 +13,7 @@ public class SplashScroller : MonoBehaviour {
 	}
 
 	public IntroBanner[] banners;
-	private float deltaTime;
+	private float elapsed;
 	public int currentIndex = 0;
 
 	void Start () {
@@ -31,12 +31,12 @@ public class SplashScroller : MonoBehaviour {
 	}
 
 	void Update () {
-		deltaTime += Time.deltaTime;
+		elapsed += Time.deltaTime;
 		// Needs at least one banner. The last banner holds until its time passes, then the level
 		// loads again on each frame that follows.
-		if (deltaTime >= banners[currentIndex].displayTime) {
+		if (elapsed >= banners[currentIndex].displayTime) {
 			if (currentIndex < banners.Length-1) {
-				deltaTime = 0;
+				elapsed = 0;
 				banners[currentIndex].gameObject.SetActive(false);
 				currentIndex++;
 				banners[currentIndex].gameObject.SetActive(true);
