@@ -63,7 +63,7 @@ public class AvatarSelection : MonoBehaviour
             }
             else
             {
-                GameObject go = Instantiate(selectableAvatarPrefab, container.transform) as GameObject;
+                GameObject go = Instantiate(selectableAvatarPrefab, container.transform);
                 go.GetComponent<RectTransform>().anchorMin = new Vector2(0, 0.5f);
                 go.GetComponent<RectTransform>().anchorMax = new Vector2(0, 0.5f);
                 go.GetComponent<RectTransform>().pivot = new Vector2(0, 0.5f);

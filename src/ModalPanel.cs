@@ -112,7 +112,7 @@ public class ModalPanel : MonoBehaviour
     {
         RectTransform rectTransform = arrowSpawner.GetComponent<RectTransform>();
         // Parents the arrow under the spawner's RectTransform so it follows that element.
-        GameObject arrowObj = (GameObject)Instantiate(arrowPopupPrefab, rectTransform) as GameObject;
+        GameObject arrowObj = Instantiate(arrowPopupPrefab, rectTransform);
         arrowObj.SetActive(true);
         ArrowPopup arrow = arrowObj.GetComponent<ArrowPopup>();
         arrow.Load(arrowSpawner);
