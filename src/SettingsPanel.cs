@@ -103,7 +103,7 @@ public class SettingsPanel : MonoBehaviour
 
         // Maps the 0..1 graphics level onto option slots; e.g. level 0.5 with 3 options gives
         // index 1. The cast truncates.
-        graphicOption.index = (int)((float)BSGraphicsSettings.level * ((float) (graphicOption.optionList.Count - 1)));
+        graphicOption.index = (int)(BSGraphicsSettings.level * (graphicOption.optionList.Count - 1));
         // Index 0 is Taglish and 1 is English, for both language selectors.
         languageOption.index = inGameLanguageOption.index = (LanguageController.CurrentLanguage == LanguageType.TAGLISH) ? 0 : 1;
 
