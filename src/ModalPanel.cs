@@ -214,7 +214,7 @@ public class ModalPanel : MonoBehaviour
         RectTransform imagePanelRT = imagePanel.GetComponent<RectTransform>();
         imagePanelRT.scaleFrom(.5f, Vector3.zero).easeType = EaseType.ElasticOut;
         // Height of the image panel: 300 with text only, 500 when a GIF or sprite is shown.
-        float defaultSize = 300;
+        float panelHeight = 300;
 
         // A GIF takes priority over a sprite; the static image is hidden when a GIF plays.
         if ((gifFilename != null) && (gifFilename.Length > 0))
@@ -222,7 +222,7 @@ public class ModalPanel : MonoBehaviour
             gifPlayer.gameObject.SetActive(true);
             gifPlayer.FileName = gifFilename;
             gifPlayer.Init();
-            defaultSize += 200f;
+            panelHeight += 200f;
             image.sprite = null;
             image.gameObject.SetActive(false);
         }
@@ -230,27 +230,27 @@ public class ModalPanel : MonoBehaviour
         {
             image.gameObject.SetActive(true);
             image.sprite = sprite;
-            defaultSize += 200f;
+            panelHeight += 200f;
         }
         else
         {
             image.sprite = null;
             image.gameObject.SetActive(false);
         }
-        imagePanel.GetComponent<RectTransform>().sizeDelta = new Vector2(imagePanel.GetComponent<RectTransform>().sizeDelta.x, defaultSize);
+        imagePanel.GetComponent<RectTransform>().sizeDelta = new Vector2(imagePanel.GetComponent<RectTransform>().sizeDelta.x, panelHeight);
 
         // Drawn last among its siblings so the pop-up sits above other UI.
         transform.SetAsLastSibling();
 
-        var goldsNumberLabel = "Gems";
+        var gemsNumberLabel = "Gems";
         var coinsNumberLabel = "Coins";
 
         // headerText is dereferenced here, so callers must not pass null for it or for the
         // message.
-        headerText = headerText.Replace("Gems", goldsNumberLabel);
+        headerText = headerText.Replace("Gems", gemsNumberLabel);
         headerText = headerText.Replace("Coins", coinsNumberLabel);
 
-        messageText = messageText.Replace("Gems", goldsNumberLabel);
+        messageText = messageText.Replace("Gems", gemsNumberLabel);
         messageText = messageText.Replace("Coins", coinsNumberLabel);
 
         header.text = headerText;
