@@ -28,24 +28,24 @@ public class AvatarSelection : MonoBehaviour
     {
         // Scroll view's left inset as a fraction of canvas width. Example: offsetMin.x 100 on a
         // 1000-wide canvas gives 0.1.
-        float x = scrollViewTransform.offsetMin.x / canvasTransform.sizeDelta.x;
+        float leftInset = scrollViewTransform.offsetMin.x / canvasTransform.sizeDelta.x;
         float canvasAspect = canvasTransform.sizeDelta.x / canvasTransform.sizeDelta.y;
         float aspect = (float)Screen.width / (float)Screen.height;
         // Fraction of screen width on each side left empty when the screen is wider than the
         // canvas. Example: canvas 4:3 on a 16:9 screen gives (1 - 0.75) * 0.5 = 0.125.
         float gap = (1 - canvasAspect / aspect) * 0.5f;
-        float leftToOne = (1 - gap * 2) * x;
-        leftToOne += gap;
+        float viewportLeft = (1 - gap * 2) * leftInset;
+        viewportLeft += gap;
         // Insets the camera equally on both sides so the 3D avatars line up with the scroll view;
-        // with leftToOne above 0.5 the width would go negative.
-        viewportCamera.rect = new Rect(leftToOne, 0f, 1f - leftToOne * 2f, 1f);
+        // with viewportLeft above 0.5 the width would go negative.
+        viewportCamera.rect = new Rect(viewportLeft, 0f, 1f - viewportLeft * 2f, 1f);
     }
 
     public void LoadTeamRoster(Teams team, bool _isHome = true, int[] excludedPlayerIDs = null)
     {
         gameObject.SetActive(true);
         List<BasketPlayer> roster = PlayerConfig.instance.GetActivePlayersOfTeam(team, excludedPlayerIDs);
-        BasketballTeam team_ = TeamConfig.instance.GetTeam(team);
+        BasketballTeam basketballTeam = TeamConfig.instance.GetTeam(team);
         SelectableAvatar[] selectableAvatars = container.GetComponentsInChildren<SelectableAvatar>(true);
         // Resets scroll position so a reloaded roster starts at the first avatar.
         container.GetComponent<RectTransform>().anchoredPosition3D = Vector3.zero;
@@ -78,7 +78,7 @@ public class AvatarSelection : MonoBehaviour
             {
                 player = roster[i],
                 isHome = _isHome,
-                team = team_
+                team = basketballTeam
             });
             
             if (selectableAvatar.isLocked)
