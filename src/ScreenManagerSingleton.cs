@@ -22,10 +22,10 @@ public class ScreenManagerSingleton : MonoBehaviour
 	public static ScreenManagerSingleton Instance {
 		get {
 			if (instance == null) {
-				GameObject gameObject = new GameObject ("ScreenManagerSingleton");
-				instance = gameObject.AddComponent <ScreenManagerSingleton> ();
+				GameObject singletonObject = new GameObject ("ScreenManagerSingleton");
+				instance = singletonObject.AddComponent <ScreenManagerSingleton> ();
 				// Keeps this state alive across scene loads.
-				GameObject.DontDestroyOnLoad(gameObject);
+				GameObject.DontDestroyOnLoad(singletonObject);
 
 				// Init runs only when this getter creates the object, so isOnCreateMyPlayer and
 				// isLoadLastTeamAndPlayer stay false.
