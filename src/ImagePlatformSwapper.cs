@@ -7,14 +7,14 @@ public class ImagePlatformSwapper : MonoBehaviour {
 
 	void OnEnable () {
 		// Always applies the android sprite, whatever the platform.
-		ApplyTexture(androidImage);
+		ApplySprite(androidImage);
 	}
 
-	private void ApplyTexture (Sprite tex) {
-		if (tex == null) {
+	private void ApplySprite (Sprite sprite) {
+		if (sprite == null) {
 			GetComponent<Image>().enabled = false;
 		} else {
-			GetComponent<Image>().sprite = tex;
+			GetComponent<Image>().sprite = sprite;
 		}
 		// Removes only this component, so the swap happens once on first enable.
 		Destroy(this);
