@@ -10,13 +10,13 @@ public class CampaignScreen : MonoBehaviour
 
     /// <summary>
     /// Opens on team selection with the carousel centred on the campaign's current team;
-    /// Initialize2 also switches the music and starts LoadData.
+    /// InitializeWithTeam also switches the music and starts LoadData.
     /// </summary>
     public void ShowCampaignScreen()
     {
         campaignScreen.SetActive(true);
         campaignController.GoToTeamSelection();
-        campaignController.Initialize2(TeamConfig.instance.GetTeam(CampaignManager.instance.CurrentTeam));
+        campaignController.InitializeWithTeam(TeamConfig.instance.GetTeam(CampaignManager.instance.CurrentTeam));
     }
 
     public void HideCampaignScreen()

@@ -141,7 +141,7 @@ public class QUAVITIACampaignController : MonoBehaviour {
     /// Order matters: the snap is re-initialised before the carousel is centred and arranged, so
     /// the index is read from the new order. It is then used as the 1-based screen.
     /// </summary>
-    public void Initialize2(BasketballTeam basketballTeam)
+    public void InitializeWithTeam(BasketballTeam basketballTeam)
     {
         Teams team = basketballTeam.TeamID;
         UIScrollSnap scrollSnap = teamRosterController.GetComponent<UIScrollSnap>();
@@ -341,14 +341,14 @@ public class QUAVITIACampaignController : MonoBehaviour {
     }
 
     /// <summary>
-    /// The selected team is stored before Initialize2 rearranges the carousel, so the rest of this
+    /// The selected team is stored before InitializeWithTeam rearranges the carousel, so the rest of this
     /// method uses the same team.
     /// </summary>
     public void StartCampaign()
     {
         BasketballTeam basketballTeam = teamRosterController.GetCurrentTeamSelected("StartCampaign");
         campaignManager.SetSelectedTeam(basketballTeam.TeamID);
-        Initialize2(basketballTeam);
+        InitializeWithTeam(basketballTeam);
 
         TeamData teamData = campaignManager.GetTeamData(basketballTeam.TeamID);
 
