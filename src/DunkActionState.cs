@@ -224,8 +224,8 @@ public class DunkActionState : FSMState
 	/// </summary>
 	private void Knockback(PlayerController otherPlayer)
 	{
-		Vector3 normalized = (otherPlayer.thisTransform.position.FloorPosition() - this.player.thisTransform.position.FloorPosition()).normalized;
-		otherPlayer.moveDirection = normalized;
+		Vector3 pushDirection = (otherPlayer.thisTransform.position.FloorPosition() - this.player.thisTransform.position.FloorPosition()).normalized;
+		otherPlayer.moveDirection = pushDirection;
 		otherPlayer.knockback = 1f + UnityEngine.Random.value;
 		otherPlayer.ChangeActionState(PlayerController.ActionStateID.Knockback);
 	}

@@ -36,11 +36,9 @@ public class GatherStepActionState : FSMState
 
 	public override void Act(float deltaTime)
 	{
-		Vector3 normalized;
 		if (this.elapsed < this.duration)
 		{
 			this.elapsed += deltaTime;
-			normalized = this.player.basketController.fixedBasketPosition.FloorPosition();
 			this.player.speedBoostDuration = 1f;
 		}
 		else
